@@ -1,0 +1,719 @@
+using System.Collections.Generic;
+using System.IO;
+
+public struct BlackboxBuildingNode : IPoolElement
+{
+    public int entityId;
+
+    public EBlackboxNodeStatus status;
+
+    public int[] upstreamIds;
+
+    public int[] downstreamIds;
+
+    public int id;
+
+    public int ID
+    {
+        get
+        {
+            return id;
+        }
+        set
+        {
+            id = value;
+        }
+    }
+
+    public void Init()
+    {
+    }
+
+    public void Free()
+    {
+    }
+
+    public void Clear()
+    {
+        upstreamIds = new int[0];
+        downstreamIds = new int[0];
+    }
+
+    public bool AddUpstreamId(int _upstreamId)
+    {
+        if (upstreamIds == null)
+        {
+            return false;
+        }
+        if (System.Array.BinarySearch(upstreamIds, _upstreamId) >= 0)
+        {
+            return true;
+        }
+        int num = System.Array.IndexOf(upstreamIds, 0, 0, upstreamIds.Length);
+        if (num < 0)
+        {
+            System.Array.Resize(ref upstreamIds, upstreamIds.Length + 1);
+            upstreamIds[upstreamIds.Length - 1] = _upstreamId;
+        }
+        else
+        {
+            upstreamIds[num] = _upstreamId;
+        }
+        System.Array.Sort(upstreamIds);
+        return true;
+    }
+
+    public bool AddDownstreamId(int _downstreamId)
+    {
+        if (downstreamIds == null)
+        {
+            return false;
+        }
+        if (System.Array.BinarySearch(downstreamIds, _downstreamId) >= 0)
+        {
+            return true;
+        }
+        int num = System.Array.IndexOf(downstreamIds, 0, 0, downstreamIds.Length);
+        if (num < 0)
+        {
+            System.Array.Resize(ref downstreamIds, downstreamIds.Length + 1);
+            downstreamIds[downstreamIds.Length - 1] = _downstreamId;
+        }
+        else
+        {
+            downstreamIds[num] = _downstreamId;
+        }
+        System.Array.Sort(downstreamIds);
+        return true;
+    }
+
+    public void Reset()
+    {
+        id = 0;
+        entityId = 0;
+        upstreamIds = null;
+        downstreamIds = null;
+    }
+
+    public void Export(BinaryWriter w)
+    {
+        w.Write(id);
+        w.Write(entityId);
+        w.Write(upstreamIds.Length);
+        for (int i = 0; i < upstreamIds.Length; i++)
+        {
+            w.Write(upstreamIds[i]);
+        }
+        w.Write(downstreamIds.Length);
+        for (int j = 0; j < downstreamIds.Length; j++)
+        {
+            w.Write(downstreamIds[j]);
+        }
+    }
+
+    public void Import(BinaryReader r)
+    {
+        id = r.ReadInt32();
+        entityId = r.ReadInt32();
+        upstreamIds = new int[r.ReadInt32()];
+        for (int i = 0; i < upstreamIds.Length; i++)
+        {
+            upstreamIds[i] = r.ReadInt32();
+        }
+        downstreamIds = new int[r.ReadInt32()];
+        for (int j = 0; j < downstreamIds.Length; j++)
+        {
+            downstreamIds[j] = r.ReadInt32();
+        }
+    }
+}
+public class BlackboxBuildingTopology
+{
+    public int[] inputMonitorEntityIds;
+
+    public int[] outputMonitorEntityIds;
+
+    public int[] inputBeltEntityIds;
+
+    public int[] outputBeltEntityIds;
+
+    public DataPool<BlackboxBuildingNode> internalNodes;
+
+    public Dictionary<int, int> dicEntityNode;
+
+    public int[] warningNodeIds;
+
+    public int[] errorNodeIds;
+
+    public int[] ambigiousNodes;
+
+    public bool isValid;
+
+    public void Init()
+    {
+        inputMonitorEntityIds = new int[0];
+        outputMonitorEntityIds = new int[0];
+        inputBeltEntityIds = new int[0];
+        outputBeltEntityIds = new int[0];
+        dicEntityNode.Clear();
+        internalNodes.Clear();
+        warningNodeIds = new int[0];
+        errorNodeIds = new int[0];
+        ambigiousNodes = new int[0];
+    }
+
+    public void Free()
+    {
+        inputMonitorEntityIds = null;
+        outputMonitorEntityIds = null;
+        inputBeltEntityIds = null;
+        outputBeltEntityIds = null;
+        dicEntityNode.Clear();
+        internalNodes.Reset();
+        warningNodeIds = null;
+        errorNodeIds = null;
+        ambigiousNodes = null;
+    }
+
+    public void Export(BinaryWriter w)
+    {
+        if (inputMonitorEntityIds != null)
+        {
+            w.Write(inputMonitorEntityIds.Length);
+            for (int i = 0; i < inputMonitorEntityIds.Length; i++)
+            {
+                w.Write(inputMonitorEntityIds[i]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (outputMonitorEntityIds != null)
+        {
+            w.Write(outputMonitorEntityIds.Length);
+            for (int j = 0; j < outputMonitorEntityIds.Length; j++)
+            {
+                w.Write(outputMonitorEntityIds[j]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (inputBeltEntityIds != null)
+        {
+            w.Write(inputBeltEntityIds.Length);
+            for (int k = 0; k < inputBeltEntityIds.Length; k++)
+            {
+                w.Write(inputBeltEntityIds[k]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (outputBeltEntityIds != null)
+        {
+            w.Write(outputBeltEntityIds.Length);
+            for (int l = 0; l < outputBeltEntityIds.Length; l++)
+            {
+                w.Write(outputBeltEntityIds[l]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        internalNodes.Export(w);
+        if (dicEntityNode != null)
+        {
+            Dictionary<int, int>.KeyCollection keys = dicEntityNode.Keys;
+            w.Write(keys.Count);
+            foreach (int key in keys)
+            {
+                w.Write(key);
+            }
+            Dictionary<int, int>.ValueCollection values = dicEntityNode.Values;
+            w.Write(values.Count);
+            foreach (int value in values)
+            {
+                w.Write(value);
+            }
+        }
+        else
+        {
+            w.Write(0);
+            w.Write(0);
+        }
+        if (warningNodeIds != null)
+        {
+            w.Write(warningNodeIds.Length);
+            for (int m = 0; m < warningNodeIds.Length; m++)
+            {
+                w.Write(warningNodeIds[m]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (errorNodeIds != null)
+        {
+            w.Write(errorNodeIds.Length);
+            for (int n = 0; n < errorNodeIds.Length; n++)
+            {
+                w.Write(errorNodeIds[n]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (ambigiousNodes != null)
+        {
+            w.Write(ambigiousNodes.Length);
+            for (int num = 0; num < ambigiousNodes.Length; num++)
+            {
+                w.Write(ambigiousNodes[num]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        w.Write(isValid);
+    }
+
+    public void Import(BinaryReader r)
+    {
+        inputMonitorEntityIds = new int[r.ReadInt32()];
+        for (int i = 0; i < inputMonitorEntityIds.Length; i++)
+        {
+            inputMonitorEntityIds[i] = r.ReadInt32();
+        }
+        outputMonitorEntityIds = new int[r.ReadInt32()];
+        for (int j = 0; j < outputMonitorEntityIds.Length; j++)
+        {
+            outputMonitorEntityIds[j] = r.ReadInt32();
+        }
+        inputBeltEntityIds = new int[r.ReadInt32()];
+        for (int k = 0; k < inputBeltEntityIds.Length; k++)
+        {
+            inputBeltEntityIds[k] = r.ReadInt32();
+        }
+        outputBeltEntityIds = new int[r.ReadInt32()];
+        for (int l = 0; l < outputBeltEntityIds.Length; l++)
+        {
+            outputBeltEntityIds[l] = r.ReadInt32();
+        }
+        internalNodes.Import(r);
+        int num = r.ReadInt32();
+        int[] array = new int[num];
+        for (int m = 0; m < num; m++)
+        {
+            array[m] = r.ReadInt32();
+        }
+        int num2 = r.ReadInt32();
+        int[] array2 = new int[num2];
+        for (int n = 0; n < num2; n++)
+        {
+            array2[n] = r.ReadInt32();
+        }
+        dicEntityNode.Clear();
+        for (int num3 = 0; num3 < num; num3++)
+        {
+            dicEntityNode.Add(array[num3], array2[num3]);
+        }
+        warningNodeIds = new int[r.ReadInt32()];
+        for (int num4 = 0; num4 < warningNodeIds.Length; num4++)
+        {
+            warningNodeIds[num4] = r.ReadInt32();
+        }
+        errorNodeIds = new int[r.ReadInt32()];
+        for (int num5 = 0; num5 < errorNodeIds.Length; num5++)
+        {
+            errorNodeIds[num5] = r.ReadInt32();
+        }
+        ambigiousNodes = new int[r.ReadInt32()];
+        for (int num6 = 0; num6 < ambigiousNodes.Length; num6++)
+        {
+            ambigiousNodes[num6] = r.ReadInt32();
+        }
+        if (r.ReadBoolean())
+        {
+            isValid = true;
+        }
+        else
+        {
+            isValid = false;
+        }
+    }
+}
+public class BlackboxRecipeTopology
+{
+    public float[] maxInputs;
+
+    public float[] maxOutputs;
+
+    public int[] recipeCycles;
+
+    public void Init()
+    {
+        maxInputs = new float[0];
+        maxOutputs = new float[0];
+        recipeCycles = new int[0];
+    }
+
+    public void Free()
+    {
+        maxInputs = null;
+        maxOutputs = null;
+        recipeCycles = null;
+    }
+
+    public void Export(BinaryWriter w)
+    {
+        if (maxInputs != null)
+        {
+            w.Write(maxInputs.Length);
+            for (int i = 0; i < maxInputs.Length; i++)
+            {
+                w.Write(maxInputs[i]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (maxOutputs != null)
+        {
+            w.Write(maxOutputs.Length);
+            for (int j = 0; j < maxOutputs.Length; j++)
+            {
+                w.Write(maxOutputs[j]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+        if (recipeCycles != null)
+        {
+            w.Write(recipeCycles.Length);
+            for (int k = 0; k < recipeCycles.Length; k++)
+            {
+                w.Write(recipeCycles[k]);
+            }
+        }
+        else
+        {
+            w.Write(0);
+        }
+    }
+
+    public void Import(BinaryReader r)
+    {
+        maxInputs = new float[r.ReadInt32()];
+        for (int i = 0; i < maxInputs.Length; i++)
+        {
+            maxInputs[i] = r.ReadSingle();
+        }
+        maxOutputs = new float[r.ReadInt32()];
+        for (int j = 0; j < maxOutputs.Length; j++)
+        {
+            maxOutputs[j] = r.ReadSingle();
+        }
+        recipeCycles = new int[r.ReadInt32()];
+        for (int k = 0; k < recipeCycles.Length; k++)
+        {
+            recipeCycles[k] = r.ReadInt32();
+        }
+    }
+
+    public void AddInput(int itemId, float itemPerMin)
+    {
+        int num = -1;
+        for (int i = 0; i < maxInputs.Length; i += 2)
+        {
+            if (maxInputs[i] == itemId)
+            {
+                num = i;
+                break;
+            }
+        }
+        if (num == -1)
+        {
+            float[] array = new float[maxInputs.Length + 2];
+            int[] array2 = new int[recipeCycles.Length + 1];
+            System.Array.Copy(maxInputs, array, maxInputs.Length);
+            if (recipeCycles.Length != 0)
+            {
+                System.Array.Copy(recipeCycles, array2, recipeCycles.Length);
+            }
+            maxInputs = array;
+            recipeCycles = array2;
+            maxInputs[System.Math.Max(0, maxInputs.Length - 2)] = itemId;
+            maxInputs[System.Math.Max(0, maxInputs.Length - 1)] = itemPerMin;
+        }
+        else
+        {
+            maxInputs[num + 1] += itemPerMin;
+        }
+    }
+
+    public void AddOutput(int itemId, float itemPerMin)
+    {
+        int num = -1;
+        for (int i = 0; i < maxOutputs.Length; i++)
+        {
+            if (maxOutputs[i] == itemId)
+            {
+                num = i;
+            }
+        }
+        if (num == -1)
+        {
+            maxOutputs = maxOutputs.Concat(new float[2] { itemId, itemPerMin });
+            recipeCycles = recipeCycles.Concat(new int[1]);
+        }
+        else
+        {
+            maxOutputs[num + 1] += itemPerMin;
+        }
+    }
+
+    public void CutNetFlows()
+    {
+        if (maxInputs.Length == 0)
+        {
+            return;
+        }
+        if (maxOutputs.Length == 0)
+        {
+            return;
+        }
+        int num = -1;
+        for (int i = 0; i < maxOutputs.Length; i += 2)
+        {
+            float num2 = maxOutputs[i];
+            int num3 = 0;
+            while (num3 < maxInputs.Length)
+            {
+                float num4 = maxInputs[num3];
+                if (num2 == num4)
+                {
+                    num = num3 / 2;
+                    break;
+                }
+                num3 += 2;
+            }
+            if (num != -1)
+            {
+                break;
+            }
+        }
+        if (num == -1)
+        {
+            return;
+        }
+        float num5 = maxInputs[num * 2 + 1];
+        for (int j = 0; j < maxOutputs.Length; j += 2)
+        {
+            if (maxOutputs[j] == maxInputs[num * 2])
+            {
+                maxOutputs[j + 1] -= num5;
+                break;
+            }
+        }
+        maxInputs = maxInputs.RemoveAt(num * 2 + 1);
+        maxInputs = maxInputs.RemoveAt(num * 2);
+        recipeCycles = recipeCycles.RemoveAt(num);
+        if (maxInputs.Length != 0)
+        {
+            CutNetFlows();
+        }
+    }
+
+    public void AddRecipeCycle(int itemId, int recipeCycle)
+    {
+        int num = -1;
+        for (int i = 0; i < maxInputs.Length; i += 2)
+        {
+            if (maxInputs[i] == itemId)
+            {
+                num = i;
+                break;
+            }
+        }
+        int num2 = -1;
+        for (int j = 0; j < maxOutputs.Length; j += 2)
+        {
+            if (maxOutputs[j] == itemId)
+            {
+                num2 = j;
+                break;
+            }
+        }
+        if (num != -1)
+        {
+            recipeCycles[num / 2] = recipeCycle;
+        }
+        else if (num2 != -1)
+        {
+            recipeCycles[num2 / 2] = recipeCycle;
+        }
+    }
+}
+public class BlackboxSource : IPoolElement
+{
+    public int id;
+
+    public int ID
+    {
+        get
+        {
+            return id;
+        }
+        set
+        {
+            id = value;
+        }
+    }
+
+    public BlackboxBuildingTopology buildingTopology;
+
+    public BlackboxRecipeTopology recipeTopology;
+
+    public int factoryId;
+
+    public void Export(BinaryWriter w)
+    {
+        w.Write(id);
+        if (buildingTopology != null)
+        {
+            buildingTopology.Export(w);
+        }
+        if (recipeTopology != null)
+        {
+            recipeTopology.Export(w);
+        }
+        w.Write(factoryId);
+    }
+
+    public void Import(BinaryReader r)
+    {
+        id = r.ReadInt32();
+        buildingTopology = new BlackboxBuildingTopology();
+        buildingTopology.Import(r);
+        recipeTopology = new BlackboxRecipeTopology();
+        recipeTopology.Import(r);
+        factoryId = r.ReadInt32();
+    }
+
+    public void Reset()
+    {
+        id = 0;
+        buildingTopology = null;
+        recipeTopology = null;
+        factoryId = 0;
+    }
+
+    public void ScanTopologies(PlanetFactory factory, int[] inputMonitors, int[] outputMonitors, ref BlackboxScanSettings scanSettings)
+    {
+        int num = 0;
+        if (inputMonitors != null)
+        {
+            num += inputMonitors.Length;
+        }
+        if (outputMonitors != null)
+        {
+            num += outputMonitors.Length;
+        }
+        if (num > 0)
+        {
+            if (buildingTopology != null)
+            {
+                buildingTopology.Free();
+                buildingTopology.Init();
+            }
+            else
+            {
+                buildingTopology = new BlackboxBuildingTopology();
+            }
+            buildingTopology = BlackboxScanner.ScanBuildingTopology(factory, inputMonitors, outputMonitors, ref scanSettings);
+        }
+        else
+        {
+            buildingTopology = null;
+        }
+        if (buildingTopology == null)
+        {
+            return;
+        }
+        if (recipeTopology != null)
+        {
+            recipeTopology.Free();
+            recipeTopology.Init();
+        }
+        else
+        {
+            recipeTopology = new BlackboxRecipeTopology();
+        }
+        recipeTopology = BlackboxScanner.ScanRecipes(factory, buildingTopology, ref scanSettings);
+        int? inputFactor = null;
+        int? outputFactor = null;
+        foreach (int itemId in recipeTopology.maxInputs)
+        {
+            if (inputFactor.HasValue)
+            {
+                inputFactor = BlackboxUtils.GCD(inputFactor.Value, itemId);
+            }
+            else
+            {
+                inputFactor = itemId;
+            }
+        }
+        foreach (int itemId2 in recipeTopology.maxOutputs)
+        {
+            if (outputFactor.HasValue)
+            {
+                outputFactor = BlackboxUtils.GCD(outputFactor.Value, itemId2);
+            }
+            else
+            {
+                outputFactor = itemId2;
+            }
+        }
+        foreach (int cycle in recipeTopology.recipeCycles)
+        {
+            if (inputFactor.HasValue)
+            {
+                inputFactor = (int)BlackboxUtils.LCM(inputFactor.Value, cycle);
+            }
+            if (outputFactor.HasValue)
+            {
+                outputFactor = (int)BlackboxUtils.LCM(outputFactor.Value, cycle);
+            }
+        }
+        int cycle_ = BlackboxScanner.GetCycleMulti(outputFactor.GetValueOrDefault(1) / (float)inputFactor.GetValueOrDefault(1));
+        int i = 0;
+        for (int num2 = 0; num2 < recipeTopology.maxOutputs.Length / 2; num2++)
+        {
+            recipeTopology.maxOutputs[i] *= 4 / recipeTopology.recipeCycles[num2];
+            recipeTopology.maxOutputs[i + 1] *= cycle_;
+            i += 2;
+        }
+        i = 0;
+        for (int num3 = 0; num3 < recipeTopology.maxInputs.Length / 2; num3++)
+        {
+            recipeTopology.maxInputs[i] *= 4 / recipeTopology.recipeCycles[num3];
+            recipeTopology.maxInputs[i + 1] *= cycle_;
+            i += 2;
+        }
+        for (int num4 = 0; num4 < recipeTopology.recipeCycles.Length; num4++)
+        {
+            recipeTopology.recipeCycles[num4] = 4;
+        }
+    }
+}

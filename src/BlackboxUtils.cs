@@ -1,0 +1,4 @@
+public static class BlackboxUtils
+{
+    public static uint[] tmpBitmapForException;
+}

@@ -1,0 +1,22 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+namespace GALRIDOR
+{
+    /// <summary>
+    /// Abstract, so only a concrete subclass can be added to a GameObject.
+    /// </summary>
+    public abstract class TweenVector3 : TweenFromTo<Vector3>
+    {
+        public bool toggleX;
+
+        public bool toggleY;
+
+        public bool toggleZ;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void OnTween(float factor)
+        {
+        }
+    }
+}
