@@ -31,4 +31,19 @@ public class PathMonitor
     public int itemCount;
 
     public int[] _tempBlockSums;
+
+    public void InternalUpdate(PlanetFactory factory)
+    {
+        throw new System.NotImplementedException("J2");
+    }
+
+    public void Export(System.IO.BinaryWriter w)
+    {
+        throw new System.NotImplementedException("J3");
+    }
+
+    public void Import(System.IO.BinaryReader r)
+    {
+        throw new System.NotImplementedException("J3");
+    }
 }

@@ -52,6 +52,8 @@ public class PlayerAction_Build : PlayerAction
 	public BlueprintData blueprintClipboard;
 
 	public Vector3 buildTargetPositionWanted;
+
+	public BuildHistory buildHistory;
 }
 public struct CommandState
 {

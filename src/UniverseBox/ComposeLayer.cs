@@ -1,3 +1,4 @@
+using BlackBoxUtils = BlackboxUtils;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,0 +1,8 @@
+public enum EOrderType
+{
+	Stop,
+	Move,
+	MinerMine,
+	Sail,
+	Loot
+}

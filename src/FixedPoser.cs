@@ -1,0 +1,9 @@
+public class FixedPoser : CameraPoser
+{
+    public float x;
+
+    public override void Calculate()
+    {
+        throw new System.NotImplementedException("J10");
+    }
+}

@@ -1,0 +1,6 @@
+public class PlanetData
+{
+	public int astroId;
+
+	public PlanetFactory factory;
+}

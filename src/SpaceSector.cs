@@ -1,0 +1,8 @@
+public class SpaceSector
+{
+	public AstroData[] astroPoses;
+
+	public int starCount;
+
+	public int planetCount;
+}

@@ -1,0 +1,10 @@
+public class StarData
+{
+	public EStarType type;
+}
+
+public enum EStarType
+{
+	MainSeqStar,
+	BlackHole
+}

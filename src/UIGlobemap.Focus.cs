@@ -1,0 +1,4 @@
+public partial class UIGlobemap
+{
+	public bool _globemapFocus;
+}

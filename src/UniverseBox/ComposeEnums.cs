@@ -1,0 +1,14 @@
+namespace UniverseBox
+{
+    public enum EBlendMode
+    {
+    }
+
+    public enum EPaintTarget
+    {
+    }
+
+    public enum EPaintMode
+    {
+    }
+}
