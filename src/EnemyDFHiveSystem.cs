@@ -25,11 +25,11 @@ public class CombatStatistics
 
 	public void AddEnergyAmount(long amount)
 	{
-		throw new System.NotImplementedException("J11");
+		energyStored += amount;
 	}
 
 	public void AddMatterAmount(int amount)
 	{
-		throw new System.NotImplementedException("J11");
+		matterStored += amount;
 	}
 }

@@ -10,6 +10,8 @@ public struct EnemyData
 
 	public int hp;
 
+	public VectorLF3 pos;
+
 	public VectorLF3 vel;
 }
 

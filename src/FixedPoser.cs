@@ -4,6 +4,5 @@ public class FixedPoser : CameraPoser
 
     public override void Calculate()
     {
-        throw new System.NotImplementedException("J10");
     }
 }

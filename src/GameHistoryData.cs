@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class GameHistoryData
@@ -10,9 +11,11 @@ public class GameHistoryData
 
 	public CombatSettings combatSettings;
 
+	public List<(Vector3 pos, int level)> dfAlerts = new List<(Vector3 pos, int level)>();
+
 	public void DFTryAddAlert(Vector3 pos, int level)
 	{
-		throw new System.NotImplementedException("J11");
+		dfAlerts.Add((pos, level));
 	}
 }
 

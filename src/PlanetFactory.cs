@@ -36,6 +36,6 @@ public class PlanetFactory
 
 	public VectorLF3 GetEnemyPos(int enemyId)
 	{
-		throw new System.NotImplementedException("J11");
+		return enemyPool[enemyId].pos;
 	}
 }

@@ -76,6 +76,7 @@ public class SpaceCapsule : MonoBehaviour
 	public void Awake()
 	{
 		instance = this;
+		landanim = anim[anim.clip.name];
 	}
 
 	public void OnDestroy()

@@ -21,6 +21,33 @@ public class TestCombatDetails : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Update()
 	{
+		PlanetFactory factory = GameMain.localPlanet?.factory;
+		if (factory == null)
+		{
+			return;
+		}
+		SetHiveTimeScale(GameMain.data.dfHivesByAstro[factory.planet.astroId]);
+		SetGroundTimeScale(factory.enemySystem);
+		if (findAssultPos)
+		{
+			FindLancerAssultPos(factory);
+		}
+		if (lockEnemyHp)
+		{
+			LockEnemyHp(factory);
+		}
+		if (lockBuilidingsHp)
+		{
+			LockBuildingsHp(factory);
+		}
+		if (lockEnemyEnergyAndMatter)
+		{
+			LockEnemyEnergyAndMatter(factory);
+		}
+		if (addFuelToStar)
+		{
+			AddFuelToArtficialStar(factory);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,6 +18,7 @@ public class TestConstructSystem : MonoBehaviour
 		{
 			text = text + lastRecord.objId + "\n";
 		}
+		GUI.Label(new Rect(0f, 0f, 1000f, 800f), text);
 	}
 
 	public bool showEntityIds;

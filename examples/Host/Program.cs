@@ -12,6 +12,10 @@ static class Program
     static readonly Dictionary<string, Action<Inputs>> scenes = new Dictionary<string, Action<Inputs>>
     {
         ["texture"] = TextureScene.Run,
+        ["capsule"] = CapsuleScene.Run,
+        ["vehicle"] = VehicleScene.Run,
+        ["combat"] = CombatScene.Run,
+        ["construct"] = ConstructScene.Run,
     };
 
     static int Main(string[] args)

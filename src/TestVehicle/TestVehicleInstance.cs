@@ -1,7 +1,13 @@
 namespace TestVehicle
 {
+    /// <summary>
+    /// The vehicle test the engine reports to. Holding the answer key adds to answerTime; once it
+    /// reaches kAnswerTime the answer is valid and finishing the test stops the engine.
+    /// </summary>
     public class TestVehicleInstance
     {
+        public const float kAnswerTime = 1f;
+
         public static TestVehicleInstance instance;
 
         public bool inited;
@@ -12,19 +18,21 @@ namespace TestVehicle
 
         public float soundFactor;
 
+        public int interactCount;
+
         public bool Validate()
         {
-            throw new System.NotImplementedException("J10");
+            return answerTime >= kAnswerTime;
         }
 
         public void Finish()
         {
-            throw new System.NotImplementedException("J10");
+            inited = false;
         }
 
         public void Interact()
         {
-            throw new System.NotImplementedException("J10");
+            interactCount++;
         }
     }
 }

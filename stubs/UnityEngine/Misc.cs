@@ -85,8 +85,20 @@ namespace UnityEngine
         public float normalizedTime;
     }
 
+    public class AnimationClip : Object
+    {
+    }
+
+    /// <summary>
+    /// Holds the state of its default clip only.
+    /// </summary>
     public class Animation : Behaviour
     {
+        public AnimationClip clip;
+
+        private AnimationState state;
+
+        public AnimationState this[string name] => clip != null && clip.name == name ? state ??= new AnimationState() : null;
     }
 
     public class AudioSource : Behaviour
@@ -117,5 +129,7 @@ namespace UnityEngine
         {
             labels.Add((position, text));
         }
+
+        public static void Label(Rect position, string text) => Label(position, text, null);
     }
 }
