@@ -13,6 +13,10 @@ static class Program
     {
         ["texture"] = TextureScene.Run,
         ["cursor"] = CursorScene.Run,
+        ["capsule"] = CapsuleScene.Run,
+        ["vehicle"] = VehicleScene.Run,
+        ["combat"] = CombatScene.Run,
+        ["construct"] = ConstructScene.Run,
     };
 
     static int Main(string[] args)
