@@ -48,11 +48,48 @@ public static class BlackboxUtils
 
     public static void ExportAsset(Texture2D texture, BinaryWriter w)
     {
-        throw new System.NotImplementedException("J6");
+        w.Write(texture != null);
+        if (texture == null)
+        {
+            return;
+        }
+        w.Write(texture.name);
+        w.Write(texture.width);
+        w.Write(texture.height);
+        w.Write((int)texture.format);
+        w.Write((int)texture.wrapMode);
+        w.Write((int)texture.filterMode);
+        foreach (Color32 c in texture.GetPixels())
+        {
+            w.Write(c.r);
+            w.Write(c.g);
+            w.Write(c.b);
+            w.Write(c.a);
+        }
     }
 
     public static void ImportAsset(ref Texture2D texture, BinaryReader r)
     {
-        throw new System.NotImplementedException("J6");
+        if (!r.ReadBoolean())
+        {
+            texture = null;
+            return;
+        }
+        string name = r.ReadString();
+        int width = r.ReadInt32();
+        int height = r.ReadInt32();
+        texture = new Texture2D(width, height, (TextureFormat)r.ReadInt32(), false)
+        {
+            name = name,
+            wrapMode = (TextureWrapMode)r.ReadInt32(),
+            filterMode = (FilterMode)r.ReadInt32()
+        };
+        Color[] pixels = new Color[width * height];
+        for (int i = 0; i < pixels.Length; i++)
+        {
+            pixels[i] = new Color32(r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte());
+        }
+        texture.SetPixels(pixels);
+        texture.Apply(false);
     }
 }

@@ -222,7 +222,8 @@ namespace UniverseBox
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitObjects(bool resetTextures)
         {
-            // Releases the previous meshes, materials and components before new ones are made.
+            // Releases the previous meshes, materials and colliders before new ones are made. The
+            // MeshFilter and MeshRenderer stay: Destroy would remove them at the end of the frame.
             DestroyObjects();
             mr = GetComponent<MeshRenderer>();
             if (mr != null)
@@ -347,11 +348,6 @@ namespace UniverseBox
             {
                 Destroy(meshx);
             }
-            mf = GetComponent<MeshFilter>();
-            if (mf != null)
-            {
-                Destroy(mf);
-            }
             if (mr != null)
             {
                 if (material != null)
@@ -362,7 +358,6 @@ namespace UniverseBox
                 {
                     Destroy(brushMaterial);
                 }
-                Destroy(mr);
             }
         }
 
@@ -419,7 +414,7 @@ namespace UniverseBox
             int num2 = 0;
             // The quad loop runs 32 × 32 = 1024 times and writes two triangles, six indices, per
             // pass.
-            int num3 = (kSegment + 1) * kSegment + kSegment;
+            int num3 = kSegment + 1;
             int num4 = 0;
             while (num4 < kSegment * kSegment)
             {
@@ -427,7 +422,7 @@ namespace UniverseBox
                 indices[1 + num * 3] = num2 + 1;
                 indices[num * 3] = num2;
                 indices[5 + num * 3] = num3;
-                indices[4 + num * 3] = num3 - 1;
+                indices[4 + num * 3] = num3 + 1;
                 indices[3 + num * 3] = num2 + 1;
                 num3++;
                 num2++;

@@ -36,6 +36,7 @@ namespace UniverseBox
             {
                 docPath = Application.productName + ".uniusecomposer";
             }
+            LoadDocument();
             timeSinceLastSave = 0f;
         }
 
@@ -52,6 +53,11 @@ namespace UniverseBox
             {
                 addLayer = false;
                 AddLayer(transform);
+            }
+            if (generate)
+            {
+                generate = false;
+                Generate();
             }
         }
 

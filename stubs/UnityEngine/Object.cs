@@ -204,6 +204,14 @@ namespace UnityEngine
                 return;
             }
             Transform t = transform;
+            // As in the engine, a script's OnDestroy still sees its transform and its children.
+            foreach (Component c in components.ToArray())
+            {
+                if (c is MonoBehaviour)
+                {
+                    c.DestroyNow();
+                }
+            }
             foreach (Transform child in t.children.ToArray())
             {
                 child.gameObject.DestroyNow();
