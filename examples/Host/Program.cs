@@ -17,6 +17,7 @@ static class Program
         ["vehicle"] = VehicleScene.Run,
         ["combat"] = CombatScene.Run,
         ["construct"] = ConstructScene.Run,
+        ["composer"] = ComposerScene.Run,
     };
 
     static int Main(string[] args)
