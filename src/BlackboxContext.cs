@@ -164,7 +164,6 @@ public partial class BlackboxContext : IPoolElement
         {
             pathMonitors[i].InternalUpdate(factory);
         }
-        state = EBlackboxContextState.ReadyToTick;
     }
 
     public void ExecuteValidation(BlackboxSource[] sourcePool)
@@ -204,6 +203,7 @@ public partial class BlackboxContext : IPoolElement
             }
             if (passCount % 120 == 0)
             {
+                resultSum.Clear();
                 int num = blackboxSource.recipeTopology.maxInputs.Length + blackboxSource.recipeTopology.maxOutputs.Length;
                 if (pathMonitors.Length != num || !ValidateTopology(sourcePool) || !TestInput(sourcePool) || !TestOutput(sourcePool) || !FinalTest(sourcePool))
                 {

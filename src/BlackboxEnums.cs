@@ -2,7 +2,6 @@ public enum EBlackboxContextState
 {
     WaitingSource,
     Idle,
-    ReadyToTick,
     Validation,
     Valid,
     Error,
@@ -15,4 +14,6 @@ public enum EBlackboxNodeStatus
 
 public enum EBlackboxControlState
 {
+    None,
+    Running
 }

@@ -111,6 +111,7 @@ public static partial class BlackboxScanner
         {
             for (int i = 0; i < selectedInputMonitors.Length; i++)
             {
+                searchQueue.EnqueueOpenStack(selectedInputMonitors[i]);
                 selectedInputMonitors[i] = GetNormalizedId(factory, selectedInputMonitors[i]);
             }
         }
@@ -118,6 +119,7 @@ public static partial class BlackboxScanner
         {
             for (int j = 0; j < selectedOutputMonitors.Length; j++)
             {
+                searchQueue.EnqueueTail(selectedOutputMonitors[j]);
                 selectedOutputMonitors[j] = GetNormalizedId(factory, selectedOutputMonitors[j]);
             }
         }
@@ -273,6 +275,9 @@ public static partial class BlackboxScanner
     {
         BlackboxRecipeTopology blackboxRecipeTopology = new BlackboxRecipeTopology();
         blackboxRecipeTopology.Init();
+        blackboxRecipeTopology.maxInputs = new float[buildingTopology.inputBeltEntityIds.Length];
+        blackboxRecipeTopology.maxOutputs = new float[buildingTopology.outputBeltEntityIds.Length];
+        blackboxRecipeTopology.recipeCycles = new int[buildingTopology.inputBeltEntityIds.Length + buildingTopology.outputBeltEntityIds.Length];
         SearchQueue<int> searchQueue = new SearchQueue<int>();
         searchQueue.CopyNodesFrom(buildingTopology.internalNodes, buildingTopology.dicEntityNode);
         for (int i = 0; i < buildingTopology.inputBeltEntityIds.Length; i++)
@@ -360,7 +365,7 @@ public static partial class BlackboxScanner
                     }
                     if (!flag)
                     {
-                        dictionary2[k] = num2;
+                        dictionary2[k] = num2 == -1 ? buildingTopology.inputMonitorEntityIds[k] : num2;
                         break;
                     }
                 }
@@ -416,7 +421,7 @@ public static partial class BlackboxScanner
                 }
                 if (!flag2)
                 {
-                    dictionary2[l + buildingTopology.inputBeltEntityIds.Length] = num4;
+                    dictionary2[l + buildingTopology.inputBeltEntityIds.Length] = num4 == -1 ? buildingTopology.outputMonitorEntityIds[l] : num4;
                     break;
                 }
             }
@@ -480,7 +485,6 @@ public static partial class BlackboxScanner
                 blackboxRecipeTopology.AddRecipeCycle(protoId3, num13);
             }
         }
-        blackboxRecipeTopology.CutNetFlows();
         return blackboxRecipeTopology;
     }
 

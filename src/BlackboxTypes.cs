@@ -137,9 +137,9 @@ public class BlackboxBuildingTopology
 
     public int[] outputBeltEntityIds;
 
-    public DataPool<BlackboxBuildingNode> internalNodes;
+    public DataPool<BlackboxBuildingNode> internalNodes = new DataPool<BlackboxBuildingNode>();
 
-    public Dictionary<int, int> dicEntityNode;
+    public Dictionary<int, int> dicEntityNode = new Dictionary<int, int>();
 
     public int[] warningNodeIds;
 
@@ -700,14 +700,14 @@ public class BlackboxSource : IPoolElement
         int i = 0;
         for (int num2 = 0; num2 < recipeTopology.maxOutputs.Length / 2; num2++)
         {
-            recipeTopology.maxOutputs[i] *= 4 / recipeTopology.recipeCycles[num2];
+            recipeTopology.maxOutputs[i] *= recipeTopology.recipeCycles[num2] > 0 ? 4 / recipeTopology.recipeCycles[num2] : 1;
             recipeTopology.maxOutputs[i + 1] *= cycle_;
             i += 2;
         }
         i = 0;
         for (int num3 = 0; num3 < recipeTopology.maxInputs.Length / 2; num3++)
         {
-            recipeTopology.maxInputs[i] *= 4 / recipeTopology.recipeCycles[num3];
+            recipeTopology.maxInputs[i] *= recipeTopology.recipeCycles[num3] > 0 ? 4 / recipeTopology.recipeCycles[num3] : 1;
             recipeTopology.maxInputs[i + 1] *= cycle_;
             i += 2;
         }

@@ -11,4 +11,6 @@ public class GameData
 	public EnemyDFHiveSystem[] dfHivesByAstro;
 
 	public GalacticTransport galacticTransport;
+
+	public BlackboxSystem blackboxSystem;
 }

@@ -12,6 +12,7 @@ static class Program
     static readonly Dictionary<string, Action<Inputs>> scenes = new Dictionary<string, Action<Inputs>>
     {
         ["texture"] = TextureScene.Run,
+        ["blackbox"] = BlackboxScene.Run,
     };
 
     static int Main(string[] args)
