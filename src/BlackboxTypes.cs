@@ -465,7 +465,7 @@ public class BlackboxRecipeTopology
     public void AddOutput(int itemId, float itemPerMin)
     {
         int num = -1;
-        for (int i = 0; i < maxOutputs.Length; i++)
+        for (int i = 0; i < maxOutputs.Length; i += 2)
         {
             if (maxOutputs[i] == itemId)
             {
