@@ -18,6 +18,7 @@ static class Program
         ["combat"] = CombatScene.Run,
         ["construct"] = ConstructScene.Run,
         ["composer"] = ComposerScene.Run,
+        ["blackbox"] = BlackboxScene.Run,
     };
 
     static int Main(string[] args)
