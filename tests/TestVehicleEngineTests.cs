@@ -50,7 +50,7 @@ public class TestVehicleEngineTests : Scene
         Assert.Equal(new[] { 0.005f, 0.1f, 0f }, engine.emissions[..3]);
         Assert.Equal(2f, engine.GetComponent<Rigidbody>().velocity.magnitude, 4);
         Assert.Equal(0.0002f, engine.camposer.x, 5);
-        Assert.Equal(-0.5f, ci.int_1);
+        Assert.Equal(0.5f, ci.int_1);
         Assert.Equal(1f, ci.soundFactor);
     }
 
@@ -74,18 +74,14 @@ public class TestVehicleEngineTests : Scene
     }
 
     [Fact]
-    public void HoldingTheAnswerKeyInteractsThenFinishes()
+    public void HoldingThrustAndTheAnswerKeyInteractsThenFinishes()
     {
+        Input.SetKey(KeyCode.W, true);
         Input.SetKey(KeyCode.Space, true);
-        engine.target = 1f;
-        ci.int_1 = 1f;
-        ci.answerTime = 0.5f;
-        Frames.Step();
-        Assert.Equal(0.52f, ci.answerTime, 4);
+        Frames.Run(3);
+        Assert.Equal(0.02f, ci.answerTime, 4);
         Assert.Equal(1, ci.interactCount);
         Assert.True(ci.inited);
-        engine.target = 1f;
-        ci.int_1 = 1f;
         ci.answerTime = 0.99f;
         Frames.Step();
         Assert.Equal(1, ci.interactCount);

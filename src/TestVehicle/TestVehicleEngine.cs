@@ -93,7 +93,7 @@ namespace TestVehicle
             rb.velocity = rb.velocity.normalized * Mathf.Clamp(rb.velocity.magnitude, rb.velocity.magnitude, 6f);
             camposer.x = Mathf.LerpAngle(camposer.x, rot * 2f, 0.1f);
             // Example: thruster 0.2 and target 0 give 0.8.
-            ci.int_1 = 1f - thruster - target;
+            ci.int_1 = 1f - Mathf.Abs(thruster - target);
             ci.soundFactor = Mathf.Max(thruster, target);
         }
 
