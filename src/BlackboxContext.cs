@@ -107,6 +107,7 @@ public partial class BlackboxContext : IPoolElement
         factoryId = 0;
         state = EBlackboxContextState.WaitingSource;
         pathMonitors = null;
+        passCount = 0;
         resultSum.Clear();
     }
 

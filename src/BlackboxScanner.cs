@@ -86,7 +86,7 @@ public static partial class BlackboxScanner
             BeltComponent beltComponent = cargoTraffic.beltPool[beltId];
             if (beltComponent.entityId == prebuildData.refId)
             {
-                return beltId;
+                return beltComponent.entityId;
             }
             beltId = beltComponent.nextBeltId;
         }
@@ -259,8 +259,8 @@ public static partial class BlackboxScanner
         }
         BlackboxBuildingTopology blackboxBuildingTopology = new BlackboxBuildingTopology
         {
-            inputMonitorEntityIds = oriInputMonitors,
-            outputMonitorEntityIds = oriOutputMonitors,
+            inputMonitorEntityIds = oriInputMonitors ?? selectedInputMonitors,
+            outputMonitorEntityIds = oriOutputMonitors ?? selectedOutputMonitors,
             inputBeltEntityIds = selectedInputMonitors,
             outputBeltEntityIds = selectedOutputMonitors,
             internalNodes = searchQueue.SearchedNodes,
@@ -434,11 +434,14 @@ public static partial class BlackboxScanner
             {
                 int protoId2 = factory.prebuildPool[factory.entityPool[dictionary2[m]].pcId].protoId;
                 int num6 = 0;
-                while (GetMonitorEntityIdByBelt(factory, buildingTopology.inputBeltEntityIds[m]) != buildingTopology.inputMonitorEntityIds[num6])
+                while (num6 < buildingTopology.inputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.inputBeltEntityIds[m]) != buildingTopology.inputMonitorEntityIds[num6])
                 {
                     num6++;
                 }
-                blackboxRecipeTopology.maxInputs[num6] = Objects.itemSettingHolder[protoId2].rate;
+                if (num6 < buildingTopology.inputMonitorEntityIds.Length)
+                {
+                    blackboxRecipeTopology.maxInputs[num6] = Objects.itemSettingHolder[protoId2].rate;
+                }
                 for (int n = 0; n < buildingTopology.inputBeltEntityIds.Length; n++)
                 {
                     PrebuildData prebuildData = factory.prebuildPool[factory.entityPool[buildingTopology.inputBeltEntityIds[n]].pcId];
@@ -464,11 +467,14 @@ public static partial class BlackboxScanner
             }
             int protoId3 = factory.prebuildPool[factory.entityPool[dictionary2[num9 + buildingTopology.inputBeltEntityIds.Length]].pcId].protoId;
             int num10 = 0;
-            while (GetMonitorEntityIdByBelt(factory, buildingTopology.outputBeltEntityIds[num9]) != buildingTopology.outputMonitorEntityIds[num10])
+            while (num10 < buildingTopology.outputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.outputBeltEntityIds[num9]) != buildingTopology.outputMonitorEntityIds[num10])
             {
                 num10++;
             }
-            blackboxRecipeTopology.maxOutputs[num10] = Objects.itemSettingHolder[protoId3].rate;
+            if (num10 < buildingTopology.outputMonitorEntityIds.Length)
+            {
+                blackboxRecipeTopology.maxOutputs[num10] = Objects.itemSettingHolder[protoId3].rate;
+            }
             for (int num12 = 0; num12 < buildingTopology.outputBeltEntityIds.Length; num12++)
             {
                 PrebuildData prebuildData2 = factory.prebuildPool[factory.entityPool[buildingTopology.outputBeltEntityIds[num12]].pcId];

@@ -590,10 +590,12 @@ public class BlackboxSource : IPoolElement
     public void Export(BinaryWriter w)
     {
         w.Write(id);
+        w.Write(buildingTopology != null);
         if (buildingTopology != null)
         {
             buildingTopology.Export(w);
         }
+        w.Write(recipeTopology != null);
         if (recipeTopology != null)
         {
             recipeTopology.Export(w);
@@ -604,10 +606,10 @@ public class BlackboxSource : IPoolElement
     public void Import(BinaryReader r)
     {
         id = r.ReadInt32();
-        buildingTopology = new BlackboxBuildingTopology();
-        buildingTopology.Import(r);
-        recipeTopology = new BlackboxRecipeTopology();
-        recipeTopology.Import(r);
+        buildingTopology = r.ReadBoolean() ? new BlackboxBuildingTopology() : null;
+        buildingTopology?.Import(r);
+        recipeTopology = r.ReadBoolean() ? new BlackboxRecipeTopology() : null;
+        recipeTopology?.Import(r);
         factoryId = r.ReadInt32();
     }
 

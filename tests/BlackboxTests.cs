@@ -140,6 +140,40 @@ public class BlackboxTests : Scene
         loadedSource.Export(new BinaryWriter(again));
         loadedContext.Export(new BinaryWriter(again));
         Assert.Equal(saved.ToArray(), again.ToArray());
+
+        source.Reset();
+        source.factoryId = 7;
+        saved = new MemoryStream();
+        source.Export(new BinaryWriter(saved));
+        saved.Position = 0;
+        loadedSource.Import(new BinaryReader(saved));
+        Assert.Equal(7, loadedSource.factoryId);
+        Assert.Null(loadedSource.buildingTopology);
+        Assert.Equal(saved.Length, saved.Position);
+    }
+
+    [Fact]
+    public void AScanWithoutChosenInputsOrOutputsTakesTheLanesItFinds()
+    {
+        BlackboxScanSettings inputsFound = default, outputsFound = default;
+        BlackboxSource source = new BlackboxSource { id = 1 };
+        source.ScanTopologies(Factory(), null, new[] { 5 }, ref inputsFound);
+        Assert.Equal(new[] { 1 }, source.buildingTopology.inputMonitorEntityIds);
+        source.ScanTopologies(Factory(), new[] { 1 }, null, ref outputsFound);
+        Assert.Equal(source.buildingTopology.outputBeltEntityIds, source.buildingTopology.outputMonitorEntityIds);
+        Assert.Equal(new[] { 30f }, source.recipeTopology.maxInputs);
+    }
+
+    [Fact]
+    public void MonitorLookupAnswersTheEntityIdOfTheMonitoredBelt()
+    {
+        // Monitor 20 stands on the run of belt pieces 1 -> 2 and watches piece 2, entity 21.
+        PlanetFactory factory = new PlanetFactory { entityPool = new EntityData[24], prebuildPool = new PrebuildData[24], cargoTraffic = new CargoTraffic { beltPool = new BeltComponent[3] } };
+        factory.entityPool[20] = new EntityData { id = 20, beltId = 1, pcId = 20 };
+        factory.prebuildPool[20].refId = 21;
+        factory.cargoTraffic.beltPool[1] = new BeltComponent { id = 1, entityId = 22, nextBeltId = 2 };
+        factory.cargoTraffic.beltPool[2] = new BeltComponent { id = 2, entityId = 21 };
+        Assert.Equal(21, BlackboxScanner.GetMonitorEntityIdByBelt(factory, 20));
     }
 
     [Fact]
@@ -216,6 +250,14 @@ public class BlackboxTests : Scene
         }
         Assert.Equal(EBlackboxContextState.Valid, context.state);
         Assert.Equal(0, context.passCount);
+
+        context.passCount = 61;
+        context.Reset();
+        context.state = EBlackboxContextState.Idle;
+        context.sourceId = 1;
+        context.pathMonitors = new PathMonitor[0];
+        context.ExecuteValidation(sources);
+        Assert.Equal(EBlackboxContextState.Validation, context.state);
     }
 
     [Fact]

@@ -36,7 +36,7 @@ namespace TestSchrodingerBlackbox
             // Both monitor sets must be allocated and non-empty. An empty set on either side makes
             // the topology invalid.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => inputMonitorEntityIds.Count > 0 && outputMonitorEntityIds.Count > 0;
+            get => inputMonitorEntityIds?.Count > 0 && outputMonitorEntityIds?.Count > 0;
         }
     }
 }
