@@ -78,7 +78,7 @@ public class TestCombatDetails : MonoBehaviour
 				{
 					EnemyData[] enemyPool = factory.enemyPool;
 					int enemyCursor = factory.enemyCursor;
-					DFRelayComponent[] relayPool = factory.enemySystem.relayPool;
+					DFRelayComponent[] relayPool = planetHive.relayPool;
 					int relayCursor = planetHive.relayCursor;
 					activeUnitCount = 0;
 					relayCount = 0;
@@ -122,7 +122,7 @@ public class TestCombatDetails : MonoBehaviour
 				bool flag8 = enemySystem != null;
 				if (flag8)
 				{
-					DFRelayComponent[] relayPool2 = factory2.enemySystem.relayPool;
+					DFRelayComponent[] relayPool2 = enemyDFHiveSystem.relayPool;
 					int relayCursor2 = enemyDFHiveSystem.relayCursor;
 					EnemyData[] enemyPool2 = factory2.enemyPool;
 					int enemyCursor2 = factory2.enemyCursor;
@@ -190,7 +190,7 @@ public class TestCombatDetails : MonoBehaviour
 			EnemyDFHiveSystem enemyDFHiveSystem = GameMain.data.dfHivesByAstro[factory.planet.astroId];
 			int relayCursor = enemyDFHiveSystem.relayCursor;
 			int num5;
-			for (int num6 = 1; num6 < baseCursor; num6 = num5)
+			for (int num6 = 1; num6 < factory.enemyCursor; num6 = num5)
 			{
 				EnemyData[] enemyPool = factory.enemyPool;
 				bool flag2 = enemyPool[num6].id == num6 && enemyPool[num6].dfInherited > 0;
@@ -239,7 +239,7 @@ public class TestCombatDetails : MonoBehaviour
 			{
 				num10 *= (float)((double)num2 / 1000.0);
 			}
-			Vector3 normalized = (vectorLF / (double)(num + num3)).normalized;
+			Vector3 normalized = (vectorLF / (double)Mathf.Max(num + num3, 1)).normalized;
 			vector2 = normalized * num10;
 			targetPos = new VectorLF3((double)vector2.x, (double)vector2.y, (double)vector2.z);
 			bool flag7 = factory.enemySystem.GetNearestDFAlert(ref vector2, 500.ToString(), null) == 0;
@@ -399,7 +399,7 @@ public class TestCombatDetails : MonoBehaviour
 				bool flag2 = enemyDFHiveSystem.relayPool[num2].id == num2;
 				if (flag2)
 				{
-					bool flag3 = enemyDFHiveSystem.combatStatistics.matterStored < 100;
+					bool flag3 = enemyDFHiveSystem.combatStatistics.energyStored < 100;
 					if (flag3)
 					{
 						enemyDFHiveSystem.combatStatistics.AddEnergyAmount(ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayEnergyStore);

@@ -72,6 +72,15 @@ public class TestCombatDetailsTests : Scene
     }
 
     [Fact]
+    public void OverlayListsTheHiveRelaysWhenTheGroundHoldsNone()
+    {
+        factory.enemySystem.relayPool = new DFRelayComponent[1];
+        factory.enemySystem.relayCursor = 1;
+        Frames.Step();
+        Assert.Equal(new[] { "敌方信号塔数目1 / 9", "信号仇恨值\nID = 1，仇恨值 = 500.0\n" }, GUI.labels.ConvertAll(l => l.text));
+    }
+
+    [Fact]
     public void OnGuiDrawsOnlyOnTheSecondCallOfAFrame()
     {
         Time.frameCount++;
@@ -110,5 +119,17 @@ public class TestCombatDetailsTests : Scene
         Assert.Equal(280, alert.level);
         Assert.Equal(details.targetPos, alert.pos);
         Assert.Equal(1100f, alert.pos.magnitude, 2);
+    }
+
+    [Theory]
+    [InlineData(1, 1100f)]
+    [InlineData(0, 1000f)]
+    public void AssaultPosFindsBasesAcrossTheEnemyPoolAndNeedsNone(int baseIdOfEnemy2, float distance)
+    {
+        factory.enemyPool[1].baseId = 0;
+        factory.enemyPool[2].baseId = baseIdOfEnemy2;
+        details.findAssultPos = true;
+        Frames.Step();
+        Assert.Equal(distance, Assert.Single(GameMain.history.dfAlerts).pos.magnitude, 2);
     }
 }
