@@ -77,6 +77,9 @@ public class UniverseBoxTests : Scene
         composer.addLayer = true;
         Frames.Step();
         Frames.Step();
+        ComposeLayer painted = composer.GetComponentInChildren<ComposeLayer>();
+        painted.maskColors[5] = Color.white;
+        painted.maskTex.SetPixels(painted.maskColors);
         composer.generate = true;
         Frames.Step();
         foreach (string suffix in new[] { "_tex", "_nrm", "_dst" })
@@ -91,16 +94,19 @@ public class UniverseBoxTests : Scene
         composer = Composer(Prefab(16));
         Frames.Step();
         ComposeLayer layer = Assert.Single(composer.GetComponentsInChildren<ComposeLayer>());
+        Frames.Step();
         Assert.Equal(8, layer.textureSize);
         Assert.Equal(8, layer.maskTex.width);
         Assert.True(layer.locked);
+        Assert.Same(layer.maskTex, layer.GetComponent<MeshRenderer>().material.mainTexture);
+        Assert.Equal((Color.white, Color.white), (layer.maskColors[5], layer.maskTex.GetPixels()[5]));
     }
 
     [Fact]
     public void LayerExportImportRoundTrip()
     {
         ComposeLayer layer = BuiltLayer();
-        layer.tintColor = new Color(1f, 0.5f, 0f, 1f);
+        layer.tintColor = new Color(1.5f, 0.5f, 0f, 1f);
         layer.blendMode = (EBlendMode)2;
         layer.multiplier = 1.5f;
         layer.sortingOrder = 3;
@@ -149,6 +155,8 @@ public class UniverseBoxTests : Scene
         Assert.Equal((8, 8), (layer.appTextureSize, layer.maskTex.width));
         Assert.Same(layer.maskTex, layer.GetComponent<MeshRenderer>().material.mainTexture);
         Assert.Same(layer.mesh, layer.GetComponent<MeshFilter>().mesh);
+        Assert.True(layer.mc != null && layer.mcx != null && layer.meshx != null);
+        Assert.Equal((layer.mesh, layer.meshx), (layer.mc.sharedMesh, layer.mcx.sharedMesh));
 
         layer.resetTextures = true;
         mask = layer.maskTex;

@@ -156,8 +156,9 @@ namespace UniverseBox
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Start()
         {
-            // This forces the first Update to build the mesh, material and textures.
-            resetTextures = true;
+            // This forces the first Update to build the mesh, material and textures; a layer that
+            // Import gave textures keeps them.
+            resetTextures |= maskTex == null;
             isComposing = false;
         }
 
@@ -229,8 +230,11 @@ namespace UniverseBox
             if (mr != null)
             {
                 // The new material is also kept in the material field so DestroyObjects can free
-                // it later.
+                // it later. It takes the current textures, which ResetTextures then replaces.
                 material = mr.material = new Material(layerShader);
+                material.mainTexture = maskTex;
+                material.SetTexture("_NormalMap", levelTex);
+                material.SetTexture("_DistortMap", distortTex);
             }
             mf = GetComponent<MeshFilter>();
             if (mf != null)
@@ -333,7 +337,7 @@ namespace UniverseBox
             mc = GetComponent<MeshCollider>();
             if (mc != null)
             {
-                Destroy(mc);
+                DestroyImmediate(mc);
             }
             if (mesh != null)
             {
@@ -342,11 +346,11 @@ namespace UniverseBox
             mcx = GetComponent<MeshCollider>();
             if (mcx != null)
             {
-                Destroy(mcx);
+                DestroyImmediate(mcx);
             }
             if (meshx != null)
             {
-                Destroy(meshx);
+                DestroyImmediate(meshx);
             }
             if (mr != null)
             {
@@ -441,7 +445,7 @@ namespace UniverseBox
             // place. The outer call then assigns the mesh data again.
             if (mesh == null)
             {
-                InitObjects(true);
+                InitObjects(resetTextures);
             }
             mesh.vertices = verts;
             mesh.uv = uvs;
@@ -492,7 +496,7 @@ namespace UniverseBox
             if (mcx == null)
             {
                 mcx = GetComponent<MeshCollider>();
-                if (mcx == null)
+                if (mcx == null || mcx == mc)
                 {
                     mcx = gameObject.AddComponent<MeshCollider>();
                 }
@@ -528,6 +532,10 @@ namespace UniverseBox
             BlackBoxUtils.ImportAsset(ref maskTex, r);
             BlackBoxUtils.ImportAsset(ref levelTex, r);
             BlackBoxUtils.ImportAsset(ref distortTex, r);
+            appTextureSize = textureSize;
+            maskColors = maskTex?.GetPixels();
+            levelColors = levelTex?.GetPixels();
+            distortColors = distortTex?.GetPixels();
             // The brush is not part of the document, so none is restored.
             brushTex = null;
         }
@@ -540,20 +548,20 @@ namespace UniverseBox
             BlackBoxUtils.ExportAsset(baseTexture, w);
             w.Write((int)blendMode);
             w.Write(multiplier);
-            // Colour channels are stored as one byte each, so only 0..1 round-trips. Example: 0.5
-            // → 127 → about 0.498 after import.
-            w.Write((byte)(tintColor.r * 255));
-            w.Write((byte)(tintColor.g * 255));
-            w.Write((byte)(tintColor.b * 255));
-            w.Write((byte)(tintColor.a * 255));
+            // Colour channels are stored as one byte each, so only 0..1 round-trips and HDR values
+            // above 1 come back as 1. Example: 0.5 → 127 → about 0.498 after import.
+            w.Write((byte)(Mathf.Clamp01(tintColor.r) * 255));
+            w.Write((byte)(Mathf.Clamp01(tintColor.g) * 255));
+            w.Write((byte)(Mathf.Clamp01(tintColor.b) * 255));
+            w.Write((byte)(Mathf.Clamp01(tintColor.a) * 255));
             w.Write(fov);
             w.Write(distance);
             w.Write(sortingOrder);
             w.Write(textureSize);
-            w.Write((byte)(startColor.r * 255));
-            w.Write((byte)(startColor.g * 255));
-            w.Write((byte)(startColor.b * 255));
-            w.Write((byte)(startColor.a * 255));
+            w.Write((byte)(Mathf.Clamp01(startColor.r) * 255));
+            w.Write((byte)(Mathf.Clamp01(startColor.g) * 255));
+            w.Write((byte)(Mathf.Clamp01(startColor.b) * 255));
+            w.Write((byte)(Mathf.Clamp01(startColor.a) * 255));
             w.Write(startLevel);
             w.Write(resetTextures);
             BlackBoxUtils.ExportAsset(maskTex, w);

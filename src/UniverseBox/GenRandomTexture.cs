@@ -55,6 +55,7 @@ namespace UniverseBox
             // The path is relative to the working directory, and the Assets subfolder must already
             // exist or the write throws.
             File.WriteAllBytes("Assets/" + path + ".png", texture2D.EncodeToPNG());
+            Destroy(texture2D);
         }
     }
 }

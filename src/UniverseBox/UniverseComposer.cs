@@ -183,7 +183,7 @@ namespace UniverseBox
                 return;
             }
             FileStream baseStream = new FileStream(docPath, FileMode.Open);
-            BinaryReader r = new BinaryReader(new GZipStream(baseStream, CompressionMode.Decompress));
+            using BinaryReader r = new BinaryReader(new GZipStream(baseStream, CompressionMode.Decompress));
             Import(r);
             r.Close();
         }
@@ -234,7 +234,7 @@ namespace UniverseBox
                 gameObject.transform.parent = gameObject2.transform;
                 gameObject.transform.localPosition = Vector3.zero;
                 gameObject.transform.localRotation = Quaternion.identity;
-                Destroy(gameObject.GetComponent<ComposeLayer>());
+                DestroyImmediate(gameObject.GetComponent<ComposeLayer>());
                 Texture tex = gameObject.GetComponent<MeshRenderer>().material.mainTexture;
                 string f = genDir + gameObject2.name + "_tex.png";
                 File.WriteAllBytes(f, ((Texture2D)tex).EncodeToPNG());
