@@ -6,7 +6,7 @@ using WinAPI;
 using Xunit;
 
 /// <summary>
-/// J13 on an X server of the test's own: Xvfb with a black root, on a display number it picks.
+/// GDI on an X server of the test's own: Xvfb with a black root, on a display number it picks.
 /// </summary>
 public class GdiTests : IDisposable
 {

@@ -50,7 +50,7 @@ public class TestVehicleEngineTests : Scene
         Assert.Equal(new[] { 0.005f, 0.1f, 0f }, engine.emissions[..3]);
         Assert.Equal(2f, engine.GetComponent<Rigidbody>().velocity.magnitude, 4);
         Assert.Equal(0.0002f, engine.camposer.x, 5);
-        Assert.Equal(0.5f, ci.int_1);
+        Assert.Equal(0.5f, ci.thrustMatch);
         Assert.Equal(1f, ci.soundFactor);
     }
 

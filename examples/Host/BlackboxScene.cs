@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// J1-J2: a small factory as a save holds it. Input run: belt 1 (monitored, item 101) -> 2 -> 3,
+/// A small factory as a save holds it. Input run: belt 1 (monitored, item 101) -> 2 -> 3,
 /// which feeds assembler 4; 4 feeds output run 5 (monitored, item 102) -> 6 -> 7. Monitors 8 and 9
 /// sit on belts 1 and 5. Recipe 1 (cycle 4) turns 2 x 101 into 1 x 102: item 101 at 30/min in,
 /// 102 at 15/min out. Each tick, cargo passes belt 1 at `in` and belt 5 at `out` items per minute.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// J9: a SpaceCapsule whose Animation plays the landing clip, under a history with the given courier
+/// A SpaceCapsule whose Animation plays the landing clip, under a history with the given courier
 /// speed, run for the given frames (paused=1 holds the game in full-screen pause); then
 /// DestroyInstance.
 /// </summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// J11: a local planet (astro 1) whose factory holds two bases, three units, four buildings (two of
+/// A local planet (astro 1) whose factory holds two bases, three units, four buildings (two of
 /// them stations, one a collector), and three relays landed from its hive, in a sector of one star
 /// and two planets. TestCombatDetails shows all three overlays; the tools named in tools= are on.
 /// </summary>

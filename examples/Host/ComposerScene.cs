@@ -5,7 +5,7 @@ using UnityEngine;
 using UniverseBox;
 
 /// <summary>
-/// J6, J7: a UniverseComposer whose layer prefab is a ComposeLayer with a MeshFilter and a
+/// A UniverseComposer whose layer prefab is a ComposeLayer with a MeshFilter and a
 /// MeshRenderer, kept under an inactive parent as a prefab asset stays out of the scene. Start
 /// loads the document; addLayer is ticked once a frame for each layer to add, and the editor's
 /// part puts the group's layers under a "Group" object; generate is ticked once; unloading the

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// J12: a main player whose build history holds the records given as records= (object ids, oldest
+/// A main player whose build history holds the records given as records= (object ids, oldest
 /// first), and a TestConstructSystem with showDroneStats as given (on by default).
 /// </summary>
 static class ConstructScene

@@ -3,7 +3,7 @@ using UnityEngine;
 using WinAPI;
 
 /// <summary>
-/// J13: the colour under the pointer of the X display that DISPLAY names, read through GDI.
+/// The colour under the pointer of the X display that DISPLAY names, read through GDI.
 /// </summary>
 static class CursorScene
 {

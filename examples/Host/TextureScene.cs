@@ -4,7 +4,7 @@ using UnityEngine;
 using UniverseBox;
 
 /// <summary>
-/// J8: a GenRandomTexture with the inspector's path and size; gen is ticked after the first frame.
+/// A GenRandomTexture with the inspector's path and size; gen is ticked after the first frame.
 /// The PNG goes to Assets/&lt;path&gt;.png under the working directory, whose folder must exist.
 /// </summary>
 static class TextureScene

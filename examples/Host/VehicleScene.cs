@@ -4,7 +4,7 @@ using TestVehicle;
 using UnityEngine;
 
 /// <summary>
-/// J10: a vehicle (Rigidbody, with a thruster ParticleSystem child) driven by TestVehicleEngine, a
+/// A vehicle (Rigidbody, with a thruster ParticleSystem child) driven by TestVehicleEngine, a
 /// main camera with a FixedPoser, and an inited TestVehicleInstance. InitComponents runs as the
 /// inspector's context menu would; the keys are held for the given frames.
 /// </summary>
@@ -40,6 +40,6 @@ static class VehicleScene
         Console.WriteLine($"  emission rate {engine.ps.emissionRate:0.####}, _Intensity {engine.ps.GetComponent<ParticleSystemRenderer>().sharedMaterial.GetFloat("_Intensity"):0.##}");
         Console.WriteLine($"  emissions [{string.Join(", ", engine.emissions.Select(e => e.ToString("0.###")))}]");
         Console.WriteLine($"  velocity {rb.velocity} (speed {rb.velocity.magnitude:0.###}), euler {rb.transform.eulerAngles}, camera x {engine.camposer.x:0.###}");
-        Console.WriteLine($"  instance: inited {ci.inited}, int_1 {ci.int_1:0.####}, soundFactor {ci.soundFactor:0.####}, answerTime {ci.answerTime:0.###}, interactCount {ci.interactCount}");
+        Console.WriteLine($"  instance: inited {ci.inited}, thrustMatch {ci.thrustMatch:0.####}, soundFactor {ci.soundFactor:0.####}, answerTime {ci.answerTime:0.###}, interactCount {ci.interactCount}");
     }
 }

@@ -43,7 +43,7 @@ namespace TestVehicle
                 emissions[i] = Mathf.Lerp(emissions[i], Input.GetKey(KeyCode.Alpha0 + i) ? 0.5f : 0f, i % 2 == 0 ? 0.01f : 0.2f);
 
             }
-            if (Input.GetKey(KeyCode.Space) && ci.int_1 > 0.5f && target > 0.5f)
+            if (Input.GetKey(KeyCode.Space) && ci.thrustMatch > 0.5f && target > 0.5f)
             {
                 ci.answerTime += Time.fixedDeltaTime;
                 if (ci.Validate())
@@ -74,10 +74,10 @@ namespace TestVehicle
             // Thrust rises fast (0.5) and falls slowly (0.001) per 60 fps frame. Scaling by
             // deltaTime × 60 keeps this rate across frame rates. At 30 fps the factor is 1, so it
             // jumps straight to target.
-            thruster = Mathf.Lerp(thruster, target, ((!(target > thruster)) ? 0.001f : 0.5f) * Time.deltaTime * 60f);
-            rot = Mathf.Lerp(rot, rot_tar, ((!(rot_tar < rot)) ? 0.001f : 0.5f) * Time.deltaTime * 60f);
+            thruster = Mathf.Lerp(thruster, target, (target > thruster ? 0.5f : 0.001f) * Time.deltaTime * 60f);
+            rot = Mathf.Lerp(rot, rot_tar, (rot_tar < rot ? 0.5f : 0.001f) * Time.deltaTime * 60f);
             // The tilt is −20° only while rot_tar exceeds rot, otherwise +20°.
-            ps.transform.localEulerAngles = Vector3.forward * ((!(rot_tar > rot)) ? 20 : (-20));
+            ps.transform.localEulerAngles = Vector3.forward * (rot_tar > rot ? -20 : 20);
             ParticleSystem.EmissionModule emission = ps.emission;
             emission.rateOverTime = new ParticleSystem.MinMaxCurve(thruster * 10f);
             // Writing sharedMaterial changes the material for every renderer that uses it. The
@@ -93,7 +93,7 @@ namespace TestVehicle
             rb.velocity = rb.velocity.normalized * Mathf.Clamp(rb.velocity.magnitude, rb.velocity.magnitude, 6f);
             camposer.x = Mathf.LerpAngle(camposer.x, rot * 2f, 0.1f);
             // Example: thruster 0.2 and target 0 give 0.8.
-            ci.int_1 = 1f - Mathf.Abs(thruster - target);
+            ci.thrustMatch = 1f - Mathf.Abs(thruster - target);
             ci.soundFactor = Mathf.Max(thruster, target);
         }
 

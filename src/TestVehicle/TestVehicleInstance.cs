@@ -12,7 +12,7 @@ namespace TestVehicle
 
         public bool inited;
 
-        public float int_1;
+        public float thrustMatch;
 
         public float answerTime;
 
