@@ -49,15 +49,15 @@ public struct BlackboxBuildingNode : IPoolElement
         {
             return true;
         }
-        int num = System.Array.IndexOf(upstreamIds, 0, 0, upstreamIds.Length);
-        if (num < 0)
+        int freeSlot = System.Array.IndexOf(upstreamIds, 0, 0, upstreamIds.Length);
+        if (freeSlot < 0)
         {
             System.Array.Resize(ref upstreamIds, upstreamIds.Length + 1);
             upstreamIds[upstreamIds.Length - 1] = _upstreamId;
         }
         else
         {
-            upstreamIds[num] = _upstreamId;
+            upstreamIds[freeSlot] = _upstreamId;
         }
         System.Array.Sort(upstreamIds);
         return true;
@@ -73,15 +73,15 @@ public struct BlackboxBuildingNode : IPoolElement
         {
             return true;
         }
-        int num = System.Array.IndexOf(downstreamIds, 0, 0, downstreamIds.Length);
-        if (num < 0)
+        int freeSlot = System.Array.IndexOf(downstreamIds, 0, 0, downstreamIds.Length);
+        if (freeSlot < 0)
         {
             System.Array.Resize(ref downstreamIds, downstreamIds.Length + 1);
             downstreamIds[downstreamIds.Length - 1] = _downstreamId;
         }
         else
         {
-            downstreamIds[num] = _downstreamId;
+            downstreamIds[freeSlot] = _downstreamId;
         }
         System.Array.Sort(downstreamIds);
         return true;
@@ -273,9 +273,9 @@ public class BlackboxBuildingTopology
         if (ambigiousNodes != null)
         {
             w.Write(ambigiousNodes.Length);
-            for (int num = 0; num < ambigiousNodes.Length; num++)
+            for (int i = 0; i < ambigiousNodes.Length; i++)
             {
-                w.Write(ambigiousNodes[num]);
+                w.Write(ambigiousNodes[i]);
             }
         }
         else
@@ -308,37 +308,37 @@ public class BlackboxBuildingTopology
             outputBeltEntityIds[l] = r.ReadInt32();
         }
         internalNodes.Import(r);
-        int num = r.ReadInt32();
-        int[] array = new int[num];
-        for (int m = 0; m < num; m++)
+        int keyCount = r.ReadInt32();
+        int[] keys = new int[keyCount];
+        for (int m = 0; m < keyCount; m++)
         {
-            array[m] = r.ReadInt32();
+            keys[m] = r.ReadInt32();
         }
-        int num2 = r.ReadInt32();
-        int[] array2 = new int[num2];
-        for (int n = 0; n < num2; n++)
+        int valueCount = r.ReadInt32();
+        int[] values = new int[valueCount];
+        for (int n = 0; n < valueCount; n++)
         {
-            array2[n] = r.ReadInt32();
+            values[n] = r.ReadInt32();
         }
         dicEntityNode.Clear();
-        for (int num3 = 0; num3 < num; num3++)
+        for (int i = 0; i < keyCount; i++)
         {
-            dicEntityNode.Add(array[num3], array2[num3]);
+            dicEntityNode.Add(keys[i], values[i]);
         }
         warningNodeIds = new int[r.ReadInt32()];
-        for (int num4 = 0; num4 < warningNodeIds.Length; num4++)
+        for (int i = 0; i < warningNodeIds.Length; i++)
         {
-            warningNodeIds[num4] = r.ReadInt32();
+            warningNodeIds[i] = r.ReadInt32();
         }
         errorNodeIds = new int[r.ReadInt32()];
-        for (int num5 = 0; num5 < errorNodeIds.Length; num5++)
+        for (int i = 0; i < errorNodeIds.Length; i++)
         {
-            errorNodeIds[num5] = r.ReadInt32();
+            errorNodeIds[i] = r.ReadInt32();
         }
         ambigiousNodes = new int[r.ReadInt32()];
-        for (int num6 = 0; num6 < ambigiousNodes.Length; num6++)
+        for (int i = 0; i < ambigiousNodes.Length; i++)
         {
-            ambigiousNodes[num6] = r.ReadInt32();
+            ambigiousNodes[i] = r.ReadInt32();
         }
         if (r.ReadBoolean())
         {
@@ -433,53 +433,53 @@ public class BlackboxRecipeTopology
 
     public void AddInput(int itemId, float itemPerMin)
     {
-        int num = -1;
+        int index = -1;
         for (int i = 0; i < maxInputs.Length; i += 2)
         {
             if (maxInputs[i] == itemId)
             {
-                num = i;
+                index = i;
                 break;
             }
         }
-        if (num == -1)
+        if (index == -1)
         {
-            float[] array = new float[maxInputs.Length + 2];
-            int[] array2 = new int[recipeCycles.Length + 1];
-            System.Array.Copy(maxInputs, array, maxInputs.Length);
+            float[] newInputs = new float[maxInputs.Length + 2];
+            int[] newCycles = new int[recipeCycles.Length + 1];
+            System.Array.Copy(maxInputs, newInputs, maxInputs.Length);
             if (recipeCycles.Length != 0)
             {
-                System.Array.Copy(recipeCycles, array2, recipeCycles.Length);
+                System.Array.Copy(recipeCycles, newCycles, recipeCycles.Length);
             }
-            maxInputs = array;
-            recipeCycles = array2;
+            maxInputs = newInputs;
+            recipeCycles = newCycles;
             maxInputs[System.Math.Max(0, maxInputs.Length - 2)] = itemId;
             maxInputs[System.Math.Max(0, maxInputs.Length - 1)] = itemPerMin;
         }
         else
         {
-            maxInputs[num + 1] += itemPerMin;
+            maxInputs[index + 1] += itemPerMin;
         }
     }
 
     public void AddOutput(int itemId, float itemPerMin)
     {
-        int num = -1;
+        int index = -1;
         for (int i = 0; i < maxOutputs.Length; i += 2)
         {
             if (maxOutputs[i] == itemId)
             {
-                num = i;
+                index = i;
             }
         }
-        if (num == -1)
+        if (index == -1)
         {
             maxOutputs = maxOutputs.Concat(new float[2] { itemId, itemPerMin });
             recipeCycles = recipeCycles.Concat(new int[1]);
         }
         else
         {
-            maxOutputs[num + 1] += itemPerMin;
+            maxOutputs[index + 1] += itemPerMin;
         }
     }
 
@@ -493,42 +493,42 @@ public class BlackboxRecipeTopology
         {
             return;
         }
-        int num = -1;
+        int inputPair = -1;
         for (int i = 0; i < maxOutputs.Length; i += 2)
         {
-            float num2 = maxOutputs[i];
-            int num3 = 0;
-            while (num3 < maxInputs.Length)
+            float outputItemId = maxOutputs[i];
+            int inputPos = 0;
+            while (inputPos < maxInputs.Length)
             {
-                float num4 = maxInputs[num3];
-                if (num2 == num4)
+                float inputItemId = maxInputs[inputPos];
+                if (outputItemId == inputItemId)
                 {
-                    num = num3 / 2;
+                    inputPair = inputPos / 2;
                     break;
                 }
-                num3 += 2;
+                inputPos += 2;
             }
-            if (num != -1)
+            if (inputPair != -1)
             {
                 break;
             }
         }
-        if (num == -1)
+        if (inputPair == -1)
         {
             return;
         }
-        float num5 = maxInputs[num * 2 + 1];
+        float inputFlow = maxInputs[inputPair * 2 + 1];
         for (int j = 0; j < maxOutputs.Length; j += 2)
         {
-            if (maxOutputs[j] == maxInputs[num * 2])
+            if (maxOutputs[j] == maxInputs[inputPair * 2])
             {
-                maxOutputs[j + 1] -= num5;
+                maxOutputs[j + 1] -= inputFlow;
                 break;
             }
         }
-        maxInputs = maxInputs.RemoveAt(num * 2 + 1);
-        maxInputs = maxInputs.RemoveAt(num * 2);
-        recipeCycles = recipeCycles.RemoveAt(num);
+        maxInputs = maxInputs.RemoveAt(inputPair * 2 + 1);
+        maxInputs = maxInputs.RemoveAt(inputPair * 2);
+        recipeCycles = recipeCycles.RemoveAt(inputPair);
         if (maxInputs.Length != 0)
         {
             CutNetFlows();
@@ -537,31 +537,31 @@ public class BlackboxRecipeTopology
 
     public void AddRecipeCycle(int itemId, int recipeCycle)
     {
-        int num = -1;
+        int inputIndex = -1;
         for (int i = 0; i < maxInputs.Length; i += 2)
         {
             if (maxInputs[i] == itemId)
             {
-                num = i;
+                inputIndex = i;
                 break;
             }
         }
-        int num2 = -1;
+        int outputIndex = -1;
         for (int j = 0; j < maxOutputs.Length; j += 2)
         {
             if (maxOutputs[j] == itemId)
             {
-                num2 = j;
+                outputIndex = j;
                 break;
             }
         }
-        if (num != -1)
+        if (inputIndex != -1)
         {
-            recipeCycles[num / 2] = recipeCycle;
+            recipeCycles[inputIndex / 2] = recipeCycle;
         }
-        else if (num2 != -1)
+        else if (outputIndex != -1)
         {
-            recipeCycles[num2 / 2] = recipeCycle;
+            recipeCycles[outputIndex / 2] = recipeCycle;
         }
     }
 }
@@ -623,16 +623,16 @@ public class BlackboxSource : IPoolElement
 
     public void ScanTopologies(PlanetFactory factory, int[] inputMonitors, int[] outputMonitors, ref BlackboxScanSettings scanSettings)
     {
-        int num = 0;
+        int monitorCount = 0;
         if (inputMonitors != null)
         {
-            num += inputMonitors.Length;
+            monitorCount += inputMonitors.Length;
         }
         if (outputMonitors != null)
         {
-            num += outputMonitors.Length;
+            monitorCount += outputMonitors.Length;
         }
-        if (num > 0)
+        if (monitorCount > 0)
         {
             if (buildingTopology != null)
             {
@@ -665,26 +665,26 @@ public class BlackboxSource : IPoolElement
         recipeTopology = BlackboxScanner.ScanRecipes(factory, buildingTopology, ref scanSettings);
         int? inputFactor = null;
         int? outputFactor = null;
-        foreach (int itemId in recipeTopology.maxInputs)
+        foreach (int entry in recipeTopology.maxInputs)
         {
             if (inputFactor.HasValue)
             {
-                inputFactor = BlackboxUtils.GCD(inputFactor.Value, itemId);
+                inputFactor = BlackboxUtils.GCD(inputFactor.Value, entry);
             }
             else
             {
-                inputFactor = itemId;
+                inputFactor = entry;
             }
         }
-        foreach (int itemId2 in recipeTopology.maxOutputs)
+        foreach (int entry in recipeTopology.maxOutputs)
         {
             if (outputFactor.HasValue)
             {
-                outputFactor = BlackboxUtils.GCD(outputFactor.Value, itemId2);
+                outputFactor = BlackboxUtils.GCD(outputFactor.Value, entry);
             }
             else
             {
-                outputFactor = itemId2;
+                outputFactor = entry;
             }
         }
         foreach (int cycle in recipeTopology.recipeCycles)
@@ -698,24 +698,24 @@ public class BlackboxSource : IPoolElement
                 outputFactor = (int)BlackboxUtils.LCM(outputFactor.Value, cycle);
             }
         }
-        int cycle_ = BlackboxScanner.GetCycleMulti(outputFactor.GetValueOrDefault(1) / (float)inputFactor.GetValueOrDefault(1));
+        int cycleMulti = BlackboxScanner.GetCycleMulti(outputFactor.GetValueOrDefault(1) / (float)inputFactor.GetValueOrDefault(1));
         int i = 0;
-        for (int num2 = 0; num2 < recipeTopology.maxOutputs.Length / 2; num2++)
+        for (int j = 0; j < recipeTopology.maxOutputs.Length / 2; j++)
         {
-            recipeTopology.maxOutputs[i] *= recipeTopology.recipeCycles[num2] > 0 ? 4 / recipeTopology.recipeCycles[num2] : 1;
-            recipeTopology.maxOutputs[i + 1] *= cycle_;
+            recipeTopology.maxOutputs[i] *= recipeTopology.recipeCycles[j] > 0 ? 4 / recipeTopology.recipeCycles[j] : 1;
+            recipeTopology.maxOutputs[i + 1] *= cycleMulti;
             i += 2;
         }
         i = 0;
-        for (int num3 = 0; num3 < recipeTopology.maxInputs.Length / 2; num3++)
+        for (int j = 0; j < recipeTopology.maxInputs.Length / 2; j++)
         {
-            recipeTopology.maxInputs[i] *= recipeTopology.recipeCycles[num3] > 0 ? 4 / recipeTopology.recipeCycles[num3] : 1;
-            recipeTopology.maxInputs[i + 1] *= cycle_;
+            recipeTopology.maxInputs[i] *= recipeTopology.recipeCycles[j] > 0 ? 4 / recipeTopology.recipeCycles[j] : 1;
+            recipeTopology.maxInputs[i + 1] *= cycleMulti;
             i += 2;
         }
-        for (int num4 = 0; num4 < recipeTopology.recipeCycles.Length; num4++)
+        for (int j = 0; j < recipeTopology.recipeCycles.Length; j++)
         {
-            recipeTopology.recipeCycles[num4] = 4;
+            recipeTopology.recipeCycles[j] = 4;
         }
     }
 }
