@@ -77,26 +77,26 @@ public partial class BlackboxContext : IPoolElement
         sourceId = r.ReadInt32();
         factoryId = r.ReadInt32();
         state = (EBlackboxContextState)r.ReadInt32();
-        int num = r.ReadInt32();
-        pathMonitors = new PathMonitor[num];
-        for (int i = 0; i < num; i++)
+        int monitorCount = r.ReadInt32();
+        pathMonitors = new PathMonitor[monitorCount];
+        for (int i = 0; i < monitorCount; i++)
         {
             pathMonitors[i] = new PathMonitor();
             pathMonitors[i].Import(r);
         }
         passCount = r.ReadInt32();
-        int num2 = r.ReadInt32();
-        float[] values = new float[num2];
-        for (int j = 0; j < num2; j++)
+        int valueCount = r.ReadInt32();
+        float[] values = new float[valueCount];
+        for (int j = 0; j < valueCount; j++)
         {
             values[j] = r.ReadSingle();
         }
         resultSum.Clear();
-        int num3 = r.ReadInt32();
-        for (int k = 0; k < num3; k++)
+        int keyCount = r.ReadInt32();
+        for (int k = 0; k < keyCount; k++)
         {
             int key = r.ReadInt32();
-            resultSum[key] = k < num2 ? values[k] : 0f;
+            resultSum[key] = k < valueCount ? values[k] : 0f;
         }
     }
 
@@ -120,19 +120,19 @@ public partial class BlackboxContext : IPoolElement
             return;
         }
         sourceId = _sourceId;
-        int longitude = blackboxSource.buildingTopology.inputMonitorEntityIds.Length;
-        int longitude2 = blackboxSource.buildingTopology.outputMonitorEntityIds.Length;
-        pathMonitors = new PathMonitor[longitude + longitude2];
-        for (int i = 0; i < longitude; i++)
+        int inputCount = blackboxSource.buildingTopology.inputMonitorEntityIds.Length;
+        int outputCount = blackboxSource.buildingTopology.outputMonitorEntityIds.Length;
+        pathMonitors = new PathMonitor[inputCount + outputCount];
+        for (int i = 0; i < inputCount; i++)
         {
             pathMonitors[i] = new PathMonitor();
             pathMonitors[i].targetBeltId = BlackboxScanner.GetBeltEntityIdByMonitor(factory, blackboxSource.buildingTopology.inputMonitorEntityIds[i]);
             pathMonitors[i].isInput = true;
         }
-        for (int j = longitude; j < longitude + longitude2; j++)
+        for (int j = inputCount; j < inputCount + outputCount; j++)
         {
             pathMonitors[j] = new PathMonitor();
-            pathMonitors[j].targetBeltId = BlackboxScanner.GetBeltEntityIdByMonitor(factory, blackboxSource.buildingTopology.outputMonitorEntityIds[j - longitude]);
+            pathMonitors[j].targetBeltId = BlackboxScanner.GetBeltEntityIdByMonitor(factory, blackboxSource.buildingTopology.outputMonitorEntityIds[j - inputCount]);
             pathMonitors[j].isInput = false;
         }
         state = EBlackboxContextState.Idle;
@@ -145,13 +145,13 @@ public partial class BlackboxContext : IPoolElement
             return 0;
         }
         System.Array.Resize(ref pathMonitors, pathMonitors.Length + 1);
-        int num = BlackboxScanner.GetBeltEntityIdByMonitor(factory, entityId);
+        int beltId = BlackboxScanner.GetBeltEntityIdByMonitor(factory, entityId);
         pathMonitors[pathMonitors.Length - 1] = new PathMonitor
         {
-            targetBeltId = num,
+            targetBeltId = beltId,
             isInput = isInput
         };
-        return num;
+        return beltId;
     }
 
     public void InternalUpdate(PlanetFactory factory, BlackboxSource[] sourcePool)
@@ -173,15 +173,15 @@ public partial class BlackboxContext : IPoolElement
         {
             state = EBlackboxContextState.Validation;
         }
-        bool flag = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
-        bool flag2 = state == EBlackboxContextState.Validation;
-        if (flag || passCount > 60)
+        bool needsRebind = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
+        bool isValidating = state == EBlackboxContextState.Validation;
+        if (needsRebind || passCount > 60)
         {
-            if (flag)
+            if (needsRebind)
             {
                 state = EBlackboxContextState.WaitingRebind;
             }
-            else if (flag2)
+            else if (isValidating)
             {
                 state = EBlackboxContextState.Valid;
             }
@@ -205,8 +205,8 @@ public partial class BlackboxContext : IPoolElement
             if (passCount % 120 == 0)
             {
                 resultSum.Clear();
-                int num = blackboxSource.recipeTopology.maxInputs.Length + blackboxSource.recipeTopology.maxOutputs.Length;
-                if (pathMonitors.Length != num || !ValidateTopology(sourcePool) || !TestInput(sourcePool) || !TestOutput(sourcePool) || !FinalTest(sourcePool))
+                int expectedMonitorCount = blackboxSource.recipeTopology.maxInputs.Length + blackboxSource.recipeTopology.maxOutputs.Length;
+                if (pathMonitors.Length != expectedMonitorCount || !ValidateTopology(sourcePool) || !TestInput(sourcePool) || !TestOutput(sourcePool) || !FinalTest(sourcePool))
                 {
                     state = EBlackboxContextState.Error;
                     ResetPassCount();
@@ -223,8 +223,8 @@ public partial class BlackboxContext : IPoolElement
         {
             state = EBlackboxContextState.Validation;
         }
-        bool flag = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
-        if ((flag || passCount > 60) && flag)
+        bool needsRebind = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
+        if ((needsRebind || passCount > 60) && needsRebind)
         {
             state = EBlackboxContextState.WaitingRebind;
         }
@@ -253,8 +253,8 @@ public partial class BlackboxContext : IPoolElement
         {
             state = EBlackboxContextState.Validation;
         }
-        bool flag = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
-        if ((flag || passCount > 60) && flag)
+        bool needsRebind = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
+        if ((needsRebind || passCount > 60) && needsRebind)
         {
             state = EBlackboxContextState.WaitingRebind;
         }
@@ -283,8 +283,8 @@ public partial class BlackboxContext : IPoolElement
         {
             state = EBlackboxContextState.Validation;
         }
-        bool flag = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
-        if ((flag || passCount > 60) && flag)
+        bool needsRebind = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
+        if ((needsRebind || passCount > 60) && needsRebind)
         {
             state = EBlackboxContextState.WaitingRebind;
         }
@@ -313,8 +313,8 @@ public partial class BlackboxContext : IPoolElement
         {
             state = EBlackboxContextState.Validation;
         }
-        bool flag = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
-        if ((flag || passCount > 60) && flag)
+        bool needsRebind = state == EBlackboxContextState.Error || state == EBlackboxContextState.WaitingRebind;
+        if ((needsRebind || passCount > 60) && needsRebind)
         {
             state = EBlackboxContextState.WaitingRebind;
         }
@@ -340,10 +340,9 @@ public partial class BlackboxContext : IPoolElement
     public bool ValidateTopology(BlackboxSource[] sourcePool)
     {
         BlackboxSource blackboxSource = sourcePool[sourceId];
-        int num = 0;
-        int num2 = 0;
-        PathMonitor[] array = pathMonitors;
-        foreach (PathMonitor pathMonitor in array)
+        int inputCount = 0;
+        int outputCount = 0;
+        foreach (PathMonitor pathMonitor in pathMonitors)
         {
             if (blackboxSource.buildingTopology.inputMonitorEntityIds.Contains(pathMonitor.targetBeltId))
             {
@@ -351,7 +350,7 @@ public partial class BlackboxContext : IPoolElement
                 {
                     return false;
                 }
-                num++;
+                inputCount++;
             }
             else
             {
@@ -359,105 +358,103 @@ public partial class BlackboxContext : IPoolElement
                 {
                     return false;
                 }
-                num2++;
+                outputCount++;
             }
         }
         BlackboxRecipeTopology recipeTopology = blackboxSource.recipeTopology;
-        if (num != recipeTopology.maxInputs.Length)
+        if (inputCount != recipeTopology.maxInputs.Length)
         {
             return false;
         }
-        return num2 == recipeTopology.maxOutputs.Length;
+        return outputCount == recipeTopology.maxOutputs.Length;
     }
 
     public bool TestOutput(BlackboxSource[] sourcePool)
     {
         BlackboxSource blackboxSource = sourcePool[sourceId];
-        int num = 0;
-        int num2 = 0;
-        PathMonitor[] array = pathMonitors;
-        foreach (PathMonitor pathMonitor in array)
+        int outputIndex = 0;
+        int cycleIndex = 0;
+        foreach (PathMonitor pathMonitor in pathMonitors)
         {
             if (pathMonitor.isInput)
             {
                 continue;
             }
-            float num3 = 0f;
+            float measuredFlow = 0f;
             for (int j = 0; j < pathMonitor.itemCount; j++)
             {
                 FlowResult flowResult = pathMonitor.analysisResults[j];
                 if (flowResult.isSteady)
                 {
-                    num3 += flowResult.itemsPerMinute;
+                    measuredFlow += flowResult.itemsPerMinute;
                 }
             }
-            float num4 = blackboxSource.recipeTopology.maxOutputs[num];
-            if (num4 < num3 * 0.99f || num4 > num3 * 1.01f)
+            float maxOutput = blackboxSource.recipeTopology.maxOutputs[outputIndex];
+            if (maxOutput < measuredFlow * 0.99f || maxOutput > measuredFlow * 1.01f)
             {
                 return false;
             }
             int multi = pathMonitor.analysisResults[0].steadyCycle;
-            int num5 = blackboxSource.recipeTopology.recipeCycles[num2];
-            if (!TestCycleMatching(multi, num5))
+            int recipeCycle = blackboxSource.recipeTopology.recipeCycles[cycleIndex];
+            if (!TestCycleMatching(multi, recipeCycle))
             {
                 return false;
             }
             if (resultSum.ContainsKey(pathMonitor.itemIds[0]))
             {
-                resultSum[pathMonitor.itemIds[0]] += num3;
+                resultSum[pathMonitor.itemIds[0]] += measuredFlow;
             }
             else
             {
-                resultSum[pathMonitor.itemIds[0]] = num3;
+                resultSum[pathMonitor.itemIds[0]] = measuredFlow;
             }
-            num2++;
-            num++;
+            cycleIndex++;
+            outputIndex++;
         }
-        return num == blackboxSource.recipeTopology.maxOutputs.Length;
+        return outputIndex == blackboxSource.recipeTopology.maxOutputs.Length;
     }
 
     public bool TestInput(BlackboxSource[] sourcePool)
     {
         BlackboxSource blackboxSource = sourcePool[sourceId];
-        int num = 0;
-        int num2 = 0;
-        PathMonitor[] array = pathMonitors;
-        foreach (PathMonitor pathMonitor in array)
+        int inputIndex = 0;
+        int cycleIndex = 0;
+        foreach (PathMonitor pathMonitor in pathMonitors)
         {
             if (!pathMonitor.isInput)
             {
                 continue;
             }
-            float num4 = 0f;
+            float measuredFlow = 0f;
             for (int j = 0; j < pathMonitor.itemCount; j++)
             {
                 FlowResult flowResult = pathMonitor.analysisResults[j];
                 if (flowResult.isSteady)
                 {
-                    num4 += flowResult.itemsPerMinute;
+                    measuredFlow += flowResult.itemsPerMinute;
                 }
             }
-            float num5 = blackboxSource.recipeTopology.maxInputs[num];
-            if (num5 < num4 * 0.99f || num5 > num4 * 1.01f)
+            float maxInput = blackboxSource.recipeTopology.maxInputs[inputIndex];
+            if (maxInput < measuredFlow * 0.99f || maxInput > measuredFlow * 1.01f)
             {
                 return false;
             }
-            long num6 = pathMonitor.analysisResults[0].steadyCycle;
-            int num7 = blackboxSource.recipeTopology.recipeCycles[num2];
-            if (!TestCycleMatching(num6, num7))
+            long steadyCycle = pathMonitor.analysisResults[0].steadyCycle;
+            int recipeCycle = blackboxSource.recipeTopology.recipeCycles[cycleIndex];
+            if (!TestCycleMatching(steadyCycle, recipeCycle))
             {
                 return false;
             }
             if (resultSum.ContainsKey(pathMonitor.itemIds[0]))
             {
-                resultSum[pathMonitor.itemIds[0]] -= num4;
+                resultSum[pathMonitor.itemIds[0]] -= measuredFlow;
             }
             else
             {
-                resultSum[pathMonitor.itemIds[0]] = 0f - num4;
+                resultSum[pathMonitor.itemIds[0]] = 0f - measuredFlow;
             }
-            num2++;
-            num++;
+            cycleIndex++;
+            inputIndex++;
         }
         return true;
     }
@@ -477,16 +474,15 @@ public partial class BlackboxContext : IPoolElement
     public bool PostEncapsulationTest(BlackboxSource[] sourcePool)
     {
         BlackboxSource blackboxSource = sourcePool[sourceId];
-        int num = 0;
-        int num2 = 0;
-        PathMonitor[] array = pathMonitors;
-        foreach (PathMonitor pathMonitor in array)
+        int outputIndex = 0;
+        int cycleIndex = 0;
+        foreach (PathMonitor pathMonitor in pathMonitors)
         {
             if (pathMonitor.isInput)
             {
                 continue;
             }
-            float num3 = 0f;
+            float measuredFlow = 0f;
             for (int j = 0; j < pathMonitor.itemCount; j++)
             {
                 FlowResult flowResult = pathMonitor.analysisResults[j];
@@ -495,74 +491,73 @@ public partial class BlackboxContext : IPoolElement
                     Log.Warn($"PostEncapsulationTest: Output monitor item {pathMonitor.itemIds[j]} is not steady!");
                     break;
                 }
-                num3 += flowResult.itemsPerMinute;
+                measuredFlow += flowResult.itemsPerMinute;
             }
-            float num4 = blackboxSource.recipeTopology.maxOutputs[num];
-            if (!(num4 >= num3 * 0.99f) || !(num4 <= num3 * 1.01f))
+            float maxOutput = blackboxSource.recipeTopology.maxOutputs[outputIndex];
+            if (!(maxOutput >= measuredFlow * 0.99f) || !(maxOutput <= measuredFlow * 1.01f))
             {
-                Log.Warn($"PostEncapsulationTest: Output monitor item {pathMonitor.itemIds[0]} {num3}/min is mismatch with maxOutput {num4}");
+                Log.Warn($"PostEncapsulationTest: Output monitor item {pathMonitor.itemIds[0]} {measuredFlow}/min is mismatch with maxOutput {maxOutput}");
                 return false;
             }
-            long num5 = pathMonitor.analysisResults[0].steadyCycle;
-            int num6 = blackboxSource.recipeTopology.recipeCycles[num2];
-            if (!TestCycleMatching(num5, num6) && num5 != 1)
+            long steadyCycle = pathMonitor.analysisResults[0].steadyCycle;
+            int recipeCycle = blackboxSource.recipeTopology.recipeCycles[cycleIndex];
+            if (!TestCycleMatching(steadyCycle, recipeCycle) && steadyCycle != 1)
             {
-                Log.Warn($"PostEncapsulationTest: Output monitor item {pathMonitor.itemIds[0]} cycle {num5} is mismatch wit 1 or {num6}!");
+                Log.Warn($"PostEncapsulationTest: Output monitor item {pathMonitor.itemIds[0]} cycle {steadyCycle} is mismatch wit 1 or {recipeCycle}!");
                 return false;
             }
             if (resultSum.ContainsKey(pathMonitor.itemIds[0]))
             {
-                resultSum[pathMonitor.itemIds[0]] += num3;
+                resultSum[pathMonitor.itemIds[0]] += measuredFlow;
             }
             else
             {
-                resultSum[pathMonitor.itemIds[0]] = num3;
+                resultSum[pathMonitor.itemIds[0]] = measuredFlow;
             }
-            num2++;
-            num++;
+            cycleIndex++;
+            outputIndex++;
         }
-        int num7 = 0;
-        PathMonitor[] array2 = pathMonitors;
-        foreach (PathMonitor pathMonitor2 in array2)
+        int inputIndex = 0;
+        foreach (PathMonitor pathMonitor in pathMonitors)
         {
-            if (!pathMonitor2.isInput)
+            if (!pathMonitor.isInput)
             {
                 continue;
             }
-            float num9 = 0f;
-            for (int k = 0; k < pathMonitor2.itemCount; k++)
+            float measuredFlow = 0f;
+            for (int k = 0; k < pathMonitor.itemCount; k++)
             {
-                FlowResult flowResult2 = pathMonitor2.analysisResults[k];
-                if (!flowResult2.isSteady)
+                FlowResult flowResult = pathMonitor.analysisResults[k];
+                if (!flowResult.isSteady)
                 {
-                    Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor2.itemIds[k]} is not steady!");
+                    Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor.itemIds[k]} is not steady!");
                     break;
                 }
-                num9 += flowResult2.itemsPerMinute;
+                measuredFlow += flowResult.itemsPerMinute;
             }
-            float num10 = blackboxSource.recipeTopology.maxInputs[num7];
-            if (num10 < num9 * 0.99f || num10 > num9 * 1.01f)
+            float maxInput = blackboxSource.recipeTopology.maxInputs[inputIndex];
+            if (maxInput < measuredFlow * 0.99f || maxInput > measuredFlow * 1.01f)
             {
-                Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor2.itemIds[0]} {num9}/min is mismatch with maxInput {num10}");
+                Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor.itemIds[0]} {measuredFlow}/min is mismatch with maxInput {maxInput}");
                 return false;
             }
-            long num11 = pathMonitor2.analysisResults[0].steadyCycle;
-            int num12 = blackboxSource.recipeTopology.recipeCycles[num2];
-            if (!TestCycleMatching(num11, num12) && num11 != 1)
+            long steadyCycle = pathMonitor.analysisResults[0].steadyCycle;
+            int recipeCycle = blackboxSource.recipeTopology.recipeCycles[cycleIndex];
+            if (!TestCycleMatching(steadyCycle, recipeCycle) && steadyCycle != 1)
             {
-                Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor2.itemIds[0]} cycle {num11} is mismatch wit 1 or {num12}!");
+                Log.Warn($"PostEncapsulationTest: Input monitor item {pathMonitor.itemIds[0]} cycle {steadyCycle} is mismatch wit 1 or {recipeCycle}!");
                 return false;
             }
-            if (resultSum.ContainsKey(pathMonitor2.itemIds[0]))
+            if (resultSum.ContainsKey(pathMonitor.itemIds[0]))
             {
-                resultSum[pathMonitor2.itemIds[0]] -= num9;
+                resultSum[pathMonitor.itemIds[0]] -= measuredFlow;
             }
             else
             {
-                resultSum[pathMonitor2.itemIds[0]] = 0f - num9;
+                resultSum[pathMonitor.itemIds[0]] = 0f - measuredFlow;
             }
-            num2++;
-            num7++;
+            cycleIndex++;
+            inputIndex++;
         }
         return true;
     }
