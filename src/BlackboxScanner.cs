@@ -57,12 +57,12 @@ public static partial class BlackboxScanner
     {
         CargoTraffic cargoTraffic = factory.cargoTraffic;
         EntityData entityData = factory.entityPool[monitorEntityId];
-        EntityData entityData2 = factory.entityPool[entityData.pcId];
+        EntityData pcEntityData = factory.entityPool[entityData.pcId];
         int beltId = entityData.beltId;
         while (beltId > 0)
         {
             BeltComponent beltComponent = cargoTraffic.beltPool[beltId];
-            if (beltComponent.entityId == entityData2.refId)
+            if (beltComponent.entityId == pcEntityData.refId)
             {
                 return beltId;
             }
@@ -134,12 +134,12 @@ public static partial class BlackboxScanner
                     {
                         continue;
                     }
-                    int[] array = GetUpstreamEntities(factory, element);
-                    foreach (int num in array)
+                    int[] upstreamIds = GetUpstreamEntities(factory, element);
+                    foreach (int upstreamId in upstreamIds)
                     {
-                        if (!IsForbiddenEntity(factory, num))
+                        if (!IsForbiddenEntity(factory, upstreamId))
                         {
-                            EntityData entityData = factory.entityPool[num];
+                            EntityData entityData = factory.entityPool[upstreamId];
                             if (scanSettings.hasInputBlacklist && scanSettings.inputBlacklist.ContainsKey(entityData.protoId))
                             {
                                 continue;
@@ -149,27 +149,26 @@ public static partial class BlackboxScanner
                                 continue;
                             }
                         }
-                        searchQueue.EnqueueTail(num);
+                        searchQueue.EnqueueTail(upstreamId);
                     }
-                    searchQueue.MarkHeadAsSearched((array.Length != 0) ? SearchResult.HerbergOnPath : SearchResult.HerbergLeaf);
+                    searchQueue.MarkHeadAsSearched((upstreamIds.Length != 0) ? SearchResult.HerbergOnPath : SearchResult.HerbergLeaf);
                     continue;
                 }
                 case SearchStatus.CycleBreak:
                 {
-                    if (!searchQueue.TryPopSearchedElement(out var element3))
+                    if (!searchQueue.TryPopSearchedElement(out var element))
                     {
                         continue;
                     }
-                    int[] array2 = GetDownstreamEntities(factory, element3);
-                    if (array2.Length == 0)
+                    int[] downstreamIds = GetDownstreamEntities(factory, element);
+                    if (downstreamIds.Length == 0)
                     {
                         continue;
                     }
                     if (selectedOutputMonitors != null)
                     {
                         bool reachesOutput = false;
-                        int[] array3 = array2;
-                        foreach (int entityId in array3)
+                        foreach (int entityId in downstreamIds)
                         {
                             if (BlackboxUtils.ArrayContains(selectedOutputMonitors, entityId))
                             {
@@ -184,41 +183,39 @@ public static partial class BlackboxScanner
                         }
                         else
                         {
-                            searchQueue.ReactivateElement(element3);
+                            searchQueue.ReactivateElement(element);
                         }
                     }
                     else
                     {
                         scanSettings.hasInputBlacklist = true;
                         scanSettings.inputBlacklist = new Dictionary<int, int>();
-                        int[] array3 = array2;
-                        foreach (int num2 in array3)
+                        foreach (int downstreamId in downstreamIds)
                         {
-                            scanSettings.inputBlacklist[factory.entityPool[num2].protoId] = 0;
+                            scanSettings.inputBlacklist[factory.entityPool[downstreamId].protoId] = 0;
                         }
-                        searchQueue.ReactivateElement(element3);
+                        searchQueue.ReactivateElement(element);
                     }
                     searchQueue.ResetSearchQueue();
                     continue;
                 }
                 case SearchStatus.FingersFirstSearch:
                     {
-                        if (!searchQueue.TryPopOpenElement(out var element2))
+                        if (!searchQueue.TryPopOpenElement(out var element))
                         {
                             continue;
                         }
-                        int[] array = GetDownstreamEntities(factory, element2);
-                        if (array.Length == 0)
+                        int[] downstreamIds = GetDownstreamEntities(factory, element);
+                        if (downstreamIds.Length == 0)
                         {
                             searchQueue.MarkOpenAsSearched(SearchResult.FingersLeaf);
                             continue;
                         }
-                        int[] array3 = array;
-                        foreach (int num3 in array3)
+                        foreach (int downstreamId in downstreamIds)
                         {
-                            if (selectedOutputMonitors == null || !IsForbiddenEntity(factory, num3) || BlackboxUtils.ArrayContains(selectedOutputMonitors, num3))
+                            if (selectedOutputMonitors == null || !IsForbiddenEntity(factory, downstreamId) || BlackboxUtils.ArrayContains(selectedOutputMonitors, downstreamId))
                             {
-                                searchQueue.EnqueueOpenStack(num3);
+                                searchQueue.EnqueueOpenStack(downstreamId);
                             }
                         }
                         continue;
@@ -289,8 +286,8 @@ public static partial class BlackboxScanner
             searchQueue.CurrentSearchQueue.EnqueueTail(buildingTopology.outputBeltEntityIds[j]);
         }
         searchQueue.ResetSearchQueue();
-        Dictionary<int, int> dictionary = new Dictionary<int, int>();
-        Dictionary<int, int> dictionary2 = new Dictionary<int, int>();
+        Dictionary<int, int> knownMonitors = new Dictionary<int, int>();
+        Dictionary<int, int> laneSources = new Dictionary<int, int>();
         for (int k = 0; k < buildingTopology.inputBeltEntityIds.Length; k++)
         {
             int inputMonitorEntityId = buildingTopology.inputBeltEntityIds[k];
@@ -309,186 +306,181 @@ public static partial class BlackboxScanner
                 else
                 {
                     int beltOutputEntityId = GetBeltOutputEntityId(factory, factory.cargoTraffic.beltPool, element);
-                    if (beltOutputEntityId > 0 && !(factory.entityPool[beltOutputEntityId].protoId == protoId))
+                    if (beltOutputEntityId > 0 && factory.entityPool[beltOutputEntityId].protoId != protoId)
                     {
-                        int[] powerNetDetailIdsAffectedByPose = factory.GetPowerNetDetailIdsAffectedByPose(factory.prebuildPool[factory.entityPool[beltOutputEntityId].pcId].refId);
-                        int[] array = powerNetDetailIdsAffectedByPose;
-                        foreach (int num in array)
+                        int[] affectedIds = factory.GetPowerNetDetailIdsAffectedByPose(factory.prebuildPool[factory.entityPool[beltOutputEntityId].pcId].refId);
+                        foreach (int affectedId in affectedIds)
                         {
-                            if (!IsForbiddenEntity(factory, num))
+                            if (!IsForbiddenEntity(factory, affectedId))
                             {
-                                searchQueue.EnqueueOpenStack(num);
+                                searchQueue.EnqueueOpenStack(affectedId);
                             }
                         }
                     }
                 }
                 searchQueue.MarkOpenAsSearched(SearchResult.FingersLeaf);
             }
-            while (searchQueue.CurrentState == SearchStatus.CycleBreak && searchQueue.TryPopSearchedElement(out var element2))
+            while (searchQueue.CurrentState == SearchStatus.CycleBreak && searchQueue.TryPopSearchedElement(out var element))
             {
-                int downstreamBeltId2 = GetDownstreamBeltId(factory, factory.cargoTraffic.beltPool, element2);
-                if (downstreamBeltId2 > 0)
+                int downstreamBeltId = GetDownstreamBeltId(factory, factory.cargoTraffic.beltPool, element);
+                if (downstreamBeltId > 0)
                 {
-                    searchQueue.ReactivateElement(downstreamBeltId2);
+                    searchQueue.ReactivateElement(downstreamBeltId);
                     break;
                 }
-                int beltOutputEntityId2 = GetBeltOutputEntityId(factory, factory.cargoTraffic.beltPool, element2);
-                if (beltOutputEntityId2 > 0 && !(factory.entityPool[beltOutputEntityId2].protoId == protoId))
+                int beltOutputEntityId = GetBeltOutputEntityId(factory, factory.cargoTraffic.beltPool, element);
+                if (beltOutputEntityId > 0 && factory.entityPool[beltOutputEntityId].protoId != protoId)
                 {
-                    int[] powerNetDetailIdsAffectedByPose2 = factory.GetPowerNetDetailIdsAffectedByPose(factory.prebuildPool[factory.entityPool[beltOutputEntityId2].pcId].refId);
-                    int num2 = -1;
-                    bool flag = false;
-                    int[] array = powerNetDetailIdsAffectedByPose2;
-                    foreach (int num3 in array)
+                    int[] affectedIds = factory.GetPowerNetDetailIdsAffectedByPose(factory.prebuildPool[factory.entityPool[beltOutputEntityId].pcId].refId);
+                    int matchedMonitor = -1;
+                    bool unresolved = false;
+                    foreach (int affectedId in affectedIds)
                     {
-                        if (IsForbiddenEntity(factory, num3))
+                        if (IsForbiddenEntity(factory, affectedId))
                         {
                             continue;
                         }
-                        int normalizedId = GetNormalizedId(factory, num3);
-                        if (dictionary.ContainsKey(normalizedId))
+                        int normalizedId = GetNormalizedId(factory, affectedId);
+                        if (knownMonitors.ContainsKey(normalizedId))
                         {
-                            if (num2 == -1)
+                            if (matchedMonitor == -1)
                             {
-                                num2 = dictionary[normalizedId];
+                                matchedMonitor = knownMonitors[normalizedId];
                             }
-                            else if (num2 != dictionary[normalizedId])
+                            else if (matchedMonitor != knownMonitors[normalizedId])
                             {
-                                flag = true;
+                                unresolved = true;
                             }
                         }
                         else
                         {
-                            searchQueue.ReactivateElement(num3);
-                            flag = true;
+                            searchQueue.ReactivateElement(affectedId);
+                            unresolved = true;
                         }
                     }
-                    if (!flag)
+                    if (!unresolved)
                     {
-                        dictionary2[k] = num2 == -1 ? buildingTopology.inputMonitorEntityIds[k] : num2;
+                        laneSources[k] = matchedMonitor == -1 ? buildingTopology.inputMonitorEntityIds[k] : matchedMonitor;
                         break;
                     }
                 }
             }
             searchQueue.ResetSearchQueue();
-            dictionary[monitorEntityIdByBelt] = buildingTopology.inputMonitorEntityIds[k];
+            knownMonitors[monitorEntityIdByBelt] = buildingTopology.inputMonitorEntityIds[k];
         }
         for (int l = 0; l < buildingTopology.outputBeltEntityIds.Length; l++)
         {
             int outputMonitorEntityId = buildingTopology.outputBeltEntityIds[l];
-            int monitorEntityIdByBelt2 = GetMonitorEntityIdByBelt(factory, outputMonitorEntityId);
-            int beltEntityId2 = GetBeltEntityIdByMonitor(factory, monitorEntityIdByBelt2);
-            searchQueue.EnqueueOpenStack(beltEntityId2);
+            int monitorEntityIdByBelt = GetMonitorEntityIdByBelt(factory, outputMonitorEntityId);
+            int beltEntityId = GetBeltEntityIdByMonitor(factory, monitorEntityIdByBelt);
+            searchQueue.EnqueueOpenStack(beltEntityId);
             searchQueue.TransformOpenToSearched(SearchResult.HerbergOnPath);
-            searchQueue.TryPopOpenElement(out var element3);
-            while (searchQueue.CurrentState == SearchStatus.CycleBreak && searchQueue.TryPopSearchedElement(out var element4))
+            searchQueue.TryPopOpenElement(out var openElement);
+            while (searchQueue.CurrentState == SearchStatus.CycleBreak && searchQueue.TryPopSearchedElement(out var element))
             {
-                int upstreamBeltId = GetUpstreamBeltId(factory, factory.cargoTraffic.beltPool, element4);
+                int upstreamBeltId = GetUpstreamBeltId(factory, factory.cargoTraffic.beltPool, element);
                 if (upstreamBeltId > 0)
                 {
                     searchQueue.ReactivateElement(upstreamBeltId);
                     break;
                 }
-                EntityData entityData = factory.entityPool[element4];
+                EntityData entityData = factory.entityPool[element];
                 int pcId = entityData.pcId;
                 int refId = factory.prebuildPool[pcId].refId;
                 int[] upstreamEntities = GetUpstreamEntities(factory, refId);
-                int num4 = -1;
-                bool flag2 = false;
-                int[] array2 = upstreamEntities;
-                foreach (int num5 in array2)
+                int matchedMonitor = -1;
+                bool unresolved = false;
+                foreach (int upstreamId in upstreamEntities)
                 {
-                    if (!IsForbiddenEntity(factory, num5))
+                    if (!IsForbiddenEntity(factory, upstreamId))
                     {
-                        int normalizedId2 = GetNormalizedId(factory, num5);
-                        if (dictionary.ContainsKey(normalizedId2))
+                        int normalizedId = GetNormalizedId(factory, upstreamId);
+                        if (knownMonitors.ContainsKey(normalizedId))
                         {
-                            if (num4 == -1)
+                            if (matchedMonitor == -1)
                             {
-                                num4 = dictionary[normalizedId2];
+                                matchedMonitor = knownMonitors[normalizedId];
                             }
-                            else if (num4 != dictionary[normalizedId2])
+                            else if (matchedMonitor != knownMonitors[normalizedId])
                             {
-                                flag2 = true;
+                                unresolved = true;
                             }
                         }
                         else
                         {
-                            flag2 = true;
-                            searchQueue.ReactivateElement(num5);
+                            unresolved = true;
+                            searchQueue.ReactivateElement(upstreamId);
                         }
                     }
                 }
-                if (!flag2)
+                if (!unresolved)
                 {
-                    dictionary2[l + buildingTopology.inputBeltEntityIds.Length] = num4 == -1 ? buildingTopology.outputMonitorEntityIds[l] : num4;
+                    laneSources[l + buildingTopology.inputBeltEntityIds.Length] = matchedMonitor == -1 ? buildingTopology.outputMonitorEntityIds[l] : matchedMonitor;
                     break;
                 }
             }
             searchQueue.ResetSearchQueue();
-            dictionary[monitorEntityIdByBelt2] = buildingTopology.outputMonitorEntityIds[l];
+            knownMonitors[monitorEntityIdByBelt] = buildingTopology.outputMonitorEntityIds[l];
         }
         for (int m = 0; m < buildingTopology.inputBeltEntityIds.Length; m++)
         {
-            if (dictionary2.ContainsKey(m))
+            if (laneSources.ContainsKey(m))
             {
-                int protoId2 = factory.prebuildPool[factory.entityPool[dictionary2[m]].pcId].protoId;
-                int num6 = 0;
-                while (num6 < buildingTopology.inputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.inputBeltEntityIds[m]) != buildingTopology.inputMonitorEntityIds[num6])
+                int protoId = factory.prebuildPool[factory.entityPool[laneSources[m]].pcId].protoId;
+                int monitorIndex = 0;
+                while (monitorIndex < buildingTopology.inputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.inputBeltEntityIds[m]) != buildingTopology.inputMonitorEntityIds[monitorIndex])
                 {
-                    num6++;
+                    monitorIndex++;
                 }
-                if (num6 < buildingTopology.inputMonitorEntityIds.Length)
+                if (monitorIndex < buildingTopology.inputMonitorEntityIds.Length)
                 {
-                    blackboxRecipeTopology.maxInputs[num6] = Objects.itemSettingHolder[protoId2].rate;
+                    blackboxRecipeTopology.maxInputs[monitorIndex] = Objects.itemSettingHolder[protoId].rate;
                 }
                 for (int n = 0; n < buildingTopology.inputBeltEntityIds.Length; n++)
                 {
                     PrebuildData prebuildData = factory.prebuildPool[factory.entityPool[buildingTopology.inputBeltEntityIds[n]].pcId];
-                    int num8 = 0;
-                    if (prebuildData.protoId == protoId2)
+                    int recipeCycle = 0;
+                    if (prebuildData.protoId == protoId)
                     {
-                        ItemSettingData itemSettingData2 = Objects.itemSettingHolder[protoId2];
-                        if (toFile.ContainsKey(itemSettingData2.recipeId[0]))
+                        ItemSettingData itemSetting = Objects.itemSettingHolder[protoId];
+                        if (toFile.ContainsKey(itemSetting.recipeId[0]))
                         {
-                            ItemSettingData itemSettingData3 = Objects.itemSettingHolder[protoId2];
-                            num8 = toFile[itemSettingData3.recipeId[0]];
+                            recipeCycle = toFile[itemSetting.recipeId[0]];
                         }
                     }
-                    blackboxRecipeTopology.AddRecipeCycle(protoId2, num8);
+                    blackboxRecipeTopology.AddRecipeCycle(protoId, recipeCycle);
                 }
             }
         }
-        for (int num9 = 0; num9 < buildingTopology.outputBeltEntityIds.Length; num9++)
+        for (int i = 0; i < buildingTopology.outputBeltEntityIds.Length; i++)
         {
-            if (!dictionary2.ContainsKey(num9 + buildingTopology.inputBeltEntityIds.Length))
+            if (!laneSources.ContainsKey(i + buildingTopology.inputBeltEntityIds.Length))
             {
                 continue;
             }
-            int protoId3 = factory.prebuildPool[factory.entityPool[dictionary2[num9 + buildingTopology.inputBeltEntityIds.Length]].pcId].protoId;
-            int num10 = 0;
-            while (num10 < buildingTopology.outputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.outputBeltEntityIds[num9]) != buildingTopology.outputMonitorEntityIds[num10])
+            int protoId = factory.prebuildPool[factory.entityPool[laneSources[i + buildingTopology.inputBeltEntityIds.Length]].pcId].protoId;
+            int monitorIndex = 0;
+            while (monitorIndex < buildingTopology.outputMonitorEntityIds.Length && GetMonitorEntityIdByBelt(factory, buildingTopology.outputBeltEntityIds[i]) != buildingTopology.outputMonitorEntityIds[monitorIndex])
             {
-                num10++;
+                monitorIndex++;
             }
-            if (num10 < buildingTopology.outputMonitorEntityIds.Length)
+            if (monitorIndex < buildingTopology.outputMonitorEntityIds.Length)
             {
-                blackboxRecipeTopology.maxOutputs[num10] = Objects.itemSettingHolder[protoId3].rate;
+                blackboxRecipeTopology.maxOutputs[monitorIndex] = Objects.itemSettingHolder[protoId].rate;
             }
-            for (int num12 = 0; num12 < buildingTopology.outputBeltEntityIds.Length; num12++)
+            for (int j = 0; j < buildingTopology.outputBeltEntityIds.Length; j++)
             {
-                PrebuildData prebuildData2 = factory.prebuildPool[factory.entityPool[buildingTopology.outputBeltEntityIds[num12]].pcId];
-                int num13 = 0;
-                if (prebuildData2.protoId == protoId3)
+                PrebuildData prebuildData = factory.prebuildPool[factory.entityPool[buildingTopology.outputBeltEntityIds[j]].pcId];
+                int recipeCycle = 0;
+                if (prebuildData.protoId == protoId)
                 {
-                    ItemSettingData itemSettingData5 = Objects.itemSettingHolder[protoId3];
-                    if (toFile.ContainsKey(itemSettingData5.recipeId[0]))
+                    ItemSettingData itemSetting = Objects.itemSettingHolder[protoId];
+                    if (toFile.ContainsKey(itemSetting.recipeId[0]))
                     {
-                        ItemSettingData itemSettingData6 = Objects.itemSettingHolder[protoId3];
-                        num13 = toFile[itemSettingData6.recipeId[0]];
+                        recipeCycle = toFile[itemSetting.recipeId[0]];
                     }
                 }
-                blackboxRecipeTopology.AddRecipeCycle(protoId3, num13);
+                blackboxRecipeTopology.AddRecipeCycle(protoId, recipeCycle);
             }
         }
         return blackboxRecipeTopology;
