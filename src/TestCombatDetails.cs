@@ -62,19 +62,16 @@ public class TestCombatDetails : MonoBehaviour
 			_last_frame_input_on_gui = StatisticData.frame;
 			return;
 		}
-		bool flag = GameMain.data != null;
-		if (flag)
+		if (GameMain.data != null)
 		{
 			GameStatData statistics = GameMain.data.statistics;
-			bool flag2 = showEnemyStatUI && GameMain.localPlanet != null;
-			if (flag2)
+			if (showEnemyStatUI && GameMain.localPlanet != null)
 			{
 				PlanetData localPlanet = GameMain.localPlanet;
 				PlanetFactory factory = localPlanet.factory;
 				EnemyDFHiveSystem planetHive = GameMain.data.dfHivesByAstro[localPlanet.astroId];
 				EnemyDFGroundSystem groundSystem = factory.enemySystem;
-				bool flag3 = groundSystem != null;
-				if (flag3)
+				if (groundSystem != null)
 				{
 					EnemyData[] enemyPool = factory.enemyPool;
 					int enemyCursor = factory.enemyCursor;
@@ -82,29 +79,22 @@ public class TestCombatDetails : MonoBehaviour
 					int relayCursor = planetHive.relayCursor;
 					activeUnitCount = 0;
 					relayCount = 0;
-					int num;
-					for (int num2 = 1; num2 < relayCursor; num2 = num)
+					for (int i = 1; i < relayCursor; i++)
 					{
-						bool flag4 = relayPool[num2].id == num2 && relayPool[num2].planetId > 0;
-						if (flag4)
+						if (relayPool[i].id == i && relayPool[i].planetId > 0)
 						{
 							relayCount++;
 						}
-						num = num2 + 1;
 					}
-					int num3;
-					for (int num4 = 1; num4 < enemyCursor; num4 = num3)
+					for (int i = 1; i < enemyCursor; i++)
 					{
-						bool flag5 = enemyPool[num4].id == num4 && enemyPool[num4].dfInherited > 0;
-						if (flag5)
+						if (enemyPool[i].id == i && enemyPool[i].dfInherited > 0)
 						{
-							bool flag6 = enemyPool[num4].vel.sqrMagnitude > 0.0;
-							if (flag6)
+							if (enemyPool[i].vel.sqrMagnitude > 0.0)
 							{
 								activeUnitCount++;
 							}
 						}
-						num3 = num4 + 1;
 					}
 					int totalRelayCount = statistics.sandboxStatistics.totalRelayCount;
 					GUIStyle label = gskin.label;
@@ -112,58 +102,43 @@ public class TestCombatDetails : MonoBehaviour
 					GUI.Label(new Rect(0f, 0f, 1000f, 100f), string.Format("{0}{1} / {2}", "敌方信号塔数目".Translate(), relayCount, totalRelayCount), gskin.label);
 				}
 			}
-			bool flag7 = showEnemyHatred && GameMain.localPlanet != null;
-			if (flag7)
+			if (showEnemyHatred && GameMain.localPlanet != null)
 			{
-				PlanetData localPlanet2 = GameMain.localPlanet;
-				PlanetFactory factory2 = localPlanet2.factory;
-				EnemyDFHiveSystem enemyDFHiveSystem = GameMain.data.dfHivesByAstro[localPlanet2.astroId];
-				EnemyDFGroundSystem enemySystem = factory2.enemySystem;
-				bool flag8 = enemySystem != null;
-				if (flag8)
+				PlanetData localPlanet = GameMain.localPlanet;
+				PlanetFactory factory = localPlanet.factory;
+				EnemyDFHiveSystem planetHive = GameMain.data.dfHivesByAstro[localPlanet.astroId];
+				EnemyDFGroundSystem groundSystem = factory.enemySystem;
+				if (groundSystem != null)
 				{
-					DFRelayComponent[] relayPool2 = enemyDFHiveSystem.relayPool;
-					int relayCursor2 = enemyDFHiveSystem.relayCursor;
-					EnemyData[] enemyPool2 = factory2.enemyPool;
-					int enemyCursor2 = factory2.enemyCursor;
+					DFRelayComponent[] relayPool = planetHive.relayPool;
+					int relayCursor = planetHive.relayCursor;
+					EnemyData[] enemyPool = factory.enemyPool;
+					int enemyCursor = factory.enemyCursor;
 					string text = "信号仇恨值".Translate() + "\n";
-					int num5;
-					for (int num6 = 1; num6 < relayCursor2; num6 = num5)
+					for (int i = 1; i < relayCursor; i++)
 					{
-						bool flag9 = relayPool2[num6].id == num6 && relayPool2[num6].planetId > 0;
-						if (flag9)
+						if (relayPool[i].id == i && relayPool[i].planetId > 0)
 						{
-							text = string.Concat(new string[]
-							{
-								text,
-								"ID = ",
-								relayPool2[num6].id.ToString(),
-								"，仇恨值 = ",
-								relayPool2[num6].hatred.ToString("0.0"),
-								"\n"
-							});
+							text = text + "ID = " + relayPool[i].id.ToString() + "，仇恨值 = " + relayPool[i].hatred.ToString("0.0") + "\n";
 						}
-						num5 = num6 + 1;
 					}
-					GUIStyle label2 = gskin.label;
-					label2.alignment = TextAnchor.UpperLeft;
+					GUIStyle label = gskin.label;
+					label.alignment = TextAnchor.UpperLeft;
 					GUI.Label(new Rect(0f, 150f, 1000f, 800f), text, gskin.label);
 				}
 			}
-			bool flag10 = showMechaHatred && GameMain.localPlanet != null;
-			if (flag10)
+			if (showMechaHatred && GameMain.localPlanet != null)
 			{
-				PlanetData localPlanet3 = GameMain.localPlanet;
-				PlanetFactory factory3 = localPlanet3.factory;
-				EnemyDFHiveSystem enemyDFHiveSystem2 = GameMain.data.dfHivesByAstro[localPlanet3.astroId];
-				EnemyDFGroundSystem enemySystem2 = factory3.enemySystem;
-				bool flag11 = enemySystem2 != null;
-				if (flag11)
+				PlanetData localPlanet = GameMain.localPlanet;
+				PlanetFactory factory = localPlanet.factory;
+				EnemyDFHiveSystem planetHive = GameMain.data.dfHivesByAstro[localPlanet.astroId];
+				EnemyDFGroundSystem groundSystem = factory.enemySystem;
+				if (groundSystem != null)
 				{
-					string text2 = "机甲仇恨值".Translate() + "\n";
-					GUIStyle label3 = gskin.label;
-					label3.alignment = TextAnchor.UpperLeft;
-					GUI.Label(new Rect(0f, 150f, 1000f, 800f), text2, gskin.label);
+					string text = "机甲仇恨值".Translate() + "\n";
+					GUIStyle label = gskin.label;
+					label.alignment = TextAnchor.UpperLeft;
+					GUI.Label(new Rect(0f, 150f, 1000f, 800f), text, gskin.label);
 				}
 			}
 		}
@@ -178,74 +153,61 @@ public class TestCombatDetails : MonoBehaviour
 	public void FindLancerAssultPos(PlanetFactory factory)
 	{
 		EnemyDFGroundSystem enemySystem = factory.enemySystem;
-		bool flag = enemySystem == null;
-		if (!flag)
+		if (enemySystem != null)
 		{
-			int num = 0;
-			float num2 = 0f;
-			int num3 = 0;
-			VectorLF3 vectorLF = default(VectorLF3);
-			float num4 = Mathf.Pow(expandRadius, 2f);
+			int baseEnemyCount = 0;
+			float baseThreat = 0f;
+			int extraCount = 0;
+			VectorLF3 posSum = default(VectorLF3);
+			float radiusSqr = Mathf.Pow(expandRadius, 2f);
 			int baseCursor = enemySystem.baseCursor;
-			EnemyDFHiveSystem enemyDFHiveSystem = GameMain.data.dfHivesByAstro[factory.planet.astroId];
-			int relayCursor = enemyDFHiveSystem.relayCursor;
-			int num5;
-			for (int num6 = 1; num6 < factory.enemyCursor; num6 = num5)
+			EnemyDFHiveSystem hive = GameMain.data.dfHivesByAstro[factory.planet.astroId];
+			int relayCursor = hive.relayCursor;
+			for (int i = 1; i < factory.enemyCursor; i++)
 			{
 				EnemyData[] enemyPool = factory.enemyPool;
-				bool flag2 = enemyPool[num6].id == num6 && enemyPool[num6].dfInherited > 0;
-				if (flag2)
+				if (enemyPool[i].id == i && enemyPool[i].dfInherited > 0)
 				{
-					vectorLF += factory.GetEnemyPos(num6);
+					posSum += factory.GetEnemyPos(i);
 				}
-				bool flag3 = enemyPool[num6].id == num6 && enemyPool[num6].baseId > 0;
-				if (flag3)
+				if (enemyPool[i].id == i && enemyPool[i].baseId > 0)
 				{
-					int num7 = 1;
-					int num8 = num + num7;
-					num = num8;
-					num2 += (float)(enemyPool[num6].combatStat + (int)(50f * GameMain.history.dfHiveThreat[factory.planet.astroId]));
+					baseEnemyCount++;
+					baseThreat += enemyPool[i].combatStat + (int)(50f * GameMain.history.dfHiveThreat[factory.planet.astroId]);
 				}
-				num5 = num6 + 1;
 			}
-			Vector3 vector = vectorLF / (double)num;
-			float num9 = 0f - Mathf.Sqrt(num4 - Mathf.Pow(GameMain.history.dfHiveThreat[factory.planet.astroId], 2f));
-			float num10 = Mathf.Sqrt(num4 - Mathf.Pow(GameMain.history.dfHiveThreat[factory.planet.astroId], 2f));
-			float num11 = 0f;
-			float num12 = 0f;
-			Vector3 vector2 = Vector3.zero;
-			int num13;
-			for (int num14 = 1; num14 < relayCursor; num14 = num13)
+			Vector3 enemyCentre = posSum / baseEnemyCount;
+			float lateral = -Mathf.Sqrt(radiusSqr - Mathf.Pow(GameMain.history.dfHiveThreat[factory.planet.astroId], 2f));
+			float reach = Mathf.Sqrt(radiusSqr - Mathf.Pow(GameMain.history.dfHiveThreat[factory.planet.astroId], 2f));
+			float hatredSum = 0f;
+			float relayThreat = 0f;
+			Vector3 assaultPos = Vector3.zero;
+			for (int i = 1; i < relayCursor; i++)
 			{
-				bool flag4 = enemyDFHiveSystem.relayPool[num14].id == num14 && enemyDFHiveSystem.relayPool[num14].planetId > 0;
-				if (flag4)
+				if (hive.relayPool[i].id == i && hive.relayPool[i].planetId > 0)
 				{
-					num11 += enemyDFHiveSystem.relayPool[num14].hatred;
-					VectorLF3 vectorLF2 = RandomTable.SphericNormal(num14 * 2 + 11111, 2);
-					VectorLF3 vectorLF3 = new VectorLF3(num9 * vectorLF2.x / 2.0, num9 * vectorLF2.y / 2.0, num10 / 2.0);
-					num12 += enemyDFHiveSystem.relayPool[num14].hatred + (float)((int)(500.0 * (double)GameMain.history.dfHiveThreat[factory.planet.astroId]));
-					vectorLF += vectorLF3 * (double)((enemyDFHiveSystem.relayPool[num14].hatred + (float)((int)(500.0 * (double)GameMain.history.dfHiveThreat[factory.planet.astroId]))) / 1000.0);
+					hatredSum += hive.relayPool[i].hatred;
+					VectorLF3 sphereNormal = RandomTable.SphericNormal(i * 2 + 11111, 2);
+					VectorLF3 offset = new VectorLF3(lateral * sphereNormal.x / 2.0, lateral * sphereNormal.y / 2.0, reach / 2.0);
+					relayThreat += hive.relayPool[i].hatred + (int)(500.0 * GameMain.history.dfHiveThreat[factory.planet.astroId]);
+					posSum += offset * ((hive.relayPool[i].hatred + (int)(500.0 * GameMain.history.dfHiveThreat[factory.planet.astroId])) / 1000.0);
 				}
-				num13 = num14 + 1;
 			}
-			num10 = (float)(1000 + num * 100);
-			bool flag5 = (double)num12 / 1000.0 > 1.0;
-			if (flag5)
+			reach = 1000 + baseEnemyCount * 100;
+			if (relayThreat / 1000.0 > 1.0)
 			{
-				num10 *= (float)((double)num12 / 1000.0);
+				reach *= (float)(relayThreat / 1000.0);
 			}
-			bool flag6 = (double)num2 / 1000.0 > 1.0;
-			if (flag6)
+			if (baseThreat / 1000.0 > 1.0)
 			{
-				num10 *= (float)((double)num2 / 1000.0);
+				reach *= (float)(baseThreat / 1000.0);
 			}
-			Vector3 normalized = (vectorLF / (double)Mathf.Max(num + num3, 1)).normalized;
-			vector2 = normalized * num10;
-			targetPos = new VectorLF3((double)vector2.x, (double)vector2.y, (double)vector2.z);
-			bool flag7 = factory.enemySystem.GetNearestDFAlert(ref vector2, 500.ToString(), null) == 0;
-			if (flag7)
+			Vector3 direction = (posSum / Mathf.Max(baseEnemyCount + extraCount, 1)).normalized;
+			assaultPos = direction * reach;
+			targetPos = new VectorLF3(assaultPos.x, assaultPos.y, assaultPos.z);
+			if (factory.enemySystem.GetNearestDFAlert(ref assaultPos, 500.ToString(), null) == 0)
 			{
-				GameMain.history.DFTryAddAlert(vector2, 280);
+				GameMain.history.DFTryAddAlert(assaultPos, 280);
 			}
 		}
 	}
@@ -253,61 +215,54 @@ public class TestCombatDetails : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetHiveTimeScale(EnemyDFHiveSystem hive)
 	{
-		bool flag = hive != null;
-		if (flag)
+		if (hive != null)
 		{
 			GameStatData statistics = GameMain.data.statistics;
 			SpaceSector sector = hive.sector;
-			bool flag2 = sector != null && hive.starData.type != EStarType.BlackHole;
-			if (flag2)
+			if (sector != null && hive.starData.type != EStarType.BlackHole)
 			{
-				int num = 0;
-				int num2 = 0;
+				int nearness = 0;
+				int sampleCount = 0;
 				AstroData[] astroPoses = sector.astroPoses;
 				for (int i = 0; i < sector.planetCount; i++)
 				{
-					bool flag3 = astroPoses[i + sector.starCount].uPosNear.magnitude < 200.0;
-					if (flag3)
+					if (astroPoses[i + sector.starCount].uPosNear.magnitude < 200.0)
 					{
-						num += 10;
+						nearness += 10;
 					}
 					else
 					{
-						bool flag4 = astroPoses[i + sector.starCount].uPos.magnitude < 200.0;
-						if (flag4)
+						if (astroPoses[i + sector.starCount].uPos.magnitude < 200.0)
 						{
-							num += 4;
+							nearness += 4;
 						}
 					}
 				}
-				num2++;
-				bool flag5 = num2 != 0;
-				if (flag5)
+				sampleCount++;
+				if (sampleCount != 0)
 				{
-					num /= num2;
+					nearness /= sampleCount;
 				}
-				int num3 = num;
-				bool flag6 = GameMain.history.universeObservationLevel > num3;
-				if (flag6)
+				int level = nearness;
+				if (GameMain.history.universeObservationLevel > level)
 				{
-					num3 = GameMain.history.universeObservationLevel + 1;
+					level = GameMain.history.universeObservationLevel + 1;
 				}
-				if (num3 < 5 || num3 > 10)
+				if (level < 5 || level > 10)
 				{
-					num3 = 5;
+					level = 5;
 				}
-				double num4 = GameMain.data.history.combatSettings.attackScale;
-				foreach (DFRelayComponent dfrelayComponent in hive.relayPool)
+				double scale = GameMain.data.history.combatSettings.attackScale;
+				foreach (DFRelayComponent relay in hive.relayPool)
 				{
-					bool flag7 = dfrelayComponent.id == dfrelayComponent.targetState && dfrelayComponent.id == dfrelayComponent.posState;
-					if (flag7)
+					if (relay.id == relay.targetState && relay.id == relay.posState)
 					{
-						num4 += (double)((float)dfrelayComponent.hatred / 1000f);
+						scale += relay.hatred / 1000f;
 					}
 				}
-				hive.timeScale = num4 * (double)num3 / 3600.0;
-				hive.minBirthGene = num3;
-				hive.maxBirthGene = num3;
+				hive.timeScale = scale * level / 3600.0;
+				hive.minBirthGene = level;
+				hive.maxBirthGene = level;
 			}
 		}
 	}
@@ -315,21 +270,19 @@ public class TestCombatDetails : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetGroundTimeScale(EnemyDFGroundSystem ground)
 	{
-		bool flag = ground != null;
-		if (flag)
+		if (ground != null)
 		{
-			double num = 0.0;
+			double scale = 0.0;
 			DFRelayComponent[] relayPool = ground.relayPool;
 			int relayCursor = ground.relayCursor;
 			for (int i = 1; i < relayCursor; i++)
 			{
-				bool flag2 = ground.relayPool[i].id == ground.relayPool[i].targetState;
-				if (flag2)
+				if (ground.relayPool[i].id == ground.relayPool[i].targetState)
 				{
-					num += (double)((float)ground.relayPool[i].hatred / 1000f);
+					scale += ground.relayPool[i].hatred / 1000f;
 				}
 			}
-			ground.timeScale = num + 1.0;
+			ground.timeScale = scale + 1.0;
 		}
 	}
 
@@ -342,44 +295,34 @@ public class TestCombatDetails : MonoBehaviour
 	public void LockEnemyHp(PlanetFactory factory)
 	{
 		EnemyDFGroundSystem enemySystem = factory.enemySystem;
-		bool flag = enemySystem != null;
-		if (flag)
+		if (enemySystem != null)
 		{
 			int enemyCursor = factory.enemyCursor;
-			EnemyDFHiveSystem enemyDFHiveSystem = GameMain.data.dfHivesByAstro[factory.planet.astroId];
-			int relayCursor = enemyDFHiveSystem.relayCursor;
-			int num;
-			for (int num2 = 1; num2 < enemyCursor; num2 = num)
+			EnemyDFHiveSystem hive = GameMain.data.dfHivesByAstro[factory.planet.astroId];
+			int relayCursor = hive.relayCursor;
+			for (int i = 1; i < enemyCursor; i++)
 			{
 				EnemyData[] enemyPool = factory.enemyPool;
-				bool flag2 = enemyPool[num2].id == num2;
-				if (flag2)
+				if (enemyPool[i].id == i)
 				{
-					enemyPool[num2].hp = factory.model.prefabDesc.monsterMaxHp;
+					enemyPool[i].hp = factory.model.prefabDesc.monsterMaxHp;
 				}
-				num = num2 + 1;
 			}
-			int num3;
-			for (int num4 = 1; num4 < relayCursor; num4 = num3)
+			for (int i = 1; i < relayCursor; i++)
 			{
-				bool flag3 = enemyDFHiveSystem.relayPool[num4].id == num4;
-				if (flag3)
+				if (hive.relayPool[i].id == i)
 				{
-					enemyDFHiveSystem.relayPool[num4].hp = ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayHP;
+					hive.relayPool[i].hp = ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayHP;
 				}
-				num3 = num4 + 1;
 			}
 			DFGBaseComponent[] basePool = factory.enemySystem.basePool;
 			int baseCursor = factory.enemySystem.baseCursor;
-			int num5;
-			for (int num6 = 1; num6 < baseCursor; num6 = num5)
+			for (int i = 1; i < baseCursor; i++)
 			{
-				bool flag4 = basePool[num6].id == num6;
-				if (flag4)
+				if (basePool[i].id == i)
 				{
-					basePool[num6].hp = ConfigSingleton<DysonSphereDefineContainer>.instance.dfBaseHP;
+					basePool[i].hp = ConfigSingleton<DysonSphereDefineContainer>.instance.dfBaseHP;
 				}
-				num5 = num6 + 1;
 			}
 		}
 	}
@@ -388,36 +331,28 @@ public class TestCombatDetails : MonoBehaviour
 	public void LockEnemyEnergyAndMatter(PlanetFactory factory)
 	{
 		EnemyDFGroundSystem enemySystem = factory.enemySystem;
-		bool flag = enemySystem != null;
-		if (flag)
+		if (enemySystem != null)
 		{
-			EnemyDFHiveSystem enemyDFHiveSystem = GameMain.data.dfHivesByAstro[factory.planet.astroId];
-			int relayCursor = enemyDFHiveSystem.relayCursor;
-			int num;
-			for (int num2 = 1; num2 < relayCursor; num2 = num)
+			EnemyDFHiveSystem hive = GameMain.data.dfHivesByAstro[factory.planet.astroId];
+			int relayCursor = hive.relayCursor;
+			for (int i = 1; i < relayCursor; i++)
 			{
-				bool flag2 = enemyDFHiveSystem.relayPool[num2].id == num2;
-				if (flag2)
+				if (hive.relayPool[i].id == i)
 				{
-					bool flag3 = enemyDFHiveSystem.combatStatistics.energyStored < 100;
-					if (flag3)
+					if (hive.combatStatistics.energyStored < 100)
 					{
-						enemyDFHiveSystem.combatStatistics.AddEnergyAmount(ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayEnergyStore);
+						hive.combatStatistics.AddEnergyAmount(ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayEnergyStore);
 					}
-					bool flag4 = enemyDFHiveSystem.combatStatistics.matterStored < 100;
-					if (flag4)
+					if (hive.combatStatistics.matterStored < 100)
 					{
-						enemyDFHiveSystem.combatStatistics.AddMatterAmount(ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayMatterStore);
+						hive.combatStatistics.AddMatterAmount(ConfigSingleton<DysonSphereDefineContainer>.instance.dfRelayMatterStore);
 					}
 				}
-				num = num2 + 1;
 			}
-			int num4;
-			for (int i = 0; i < factory.enemySystem.spaceDroneCount; i = num4)
+			for (int i = 0; i < factory.enemySystem.spaceDroneCount; i++)
 			{
-				int[] array = factory.enemySystem.spaceDroneIds[i];
-				enemySystem.energyMaxEnemyDrone = array.Length;
-				num4 = i + 1;
+				int[] droneIds = factory.enemySystem.spaceDroneIds[i];
+				enemySystem.energyMaxEnemyDrone = droneIds.Length;
 			}
 		}
 	}
@@ -432,27 +367,22 @@ public class TestCombatDetails : MonoBehaviour
 	{
 		GameHistoryData history = GameMain.history;
 		GalacticTransport transport = GameMain.data.galacticTransport;
-		int num = 0;
-		int num2 = 0;
-		int num3;
-		for (int num4 = 1; num4 < factory.entityCursor; num4 = num3)
+		int stationCount = 0;
+		int collectorCount = 0;
+		for (int i = 1; i < factory.entityCursor; i++)
 		{
-			bool flag = factory.entityPool[num4].id != num4;
-			if (!flag)
+			if (factory.entityPool[i].id == i)
 			{
-				bool flag2 = factory.entityPool[num4].stationId > 0;
-				if (flag2)
+				if (factory.entityPool[i].stationId > 0)
 				{
-					num++;
-					StationComponent stationComponent = transport.stationPool[factory.entityPool[num4].stationId];
-					bool isCollector = stationComponent.isCollector;
-					if (isCollector)
+					stationCount++;
+					StationComponent stationComponent = transport.stationPool[factory.entityPool[i].stationId];
+					if (stationComponent.isCollector)
 					{
-						num2++;
+						collectorCount++;
 					}
 				}
 			}
-			num3 = num4 + 1;
 		}
 	}
 
@@ -460,26 +390,23 @@ public class TestCombatDetails : MonoBehaviour
 	public void LockBuildingsHp(PlanetFactory factory)
 	{
 		int entityCursor = factory.entityCursor;
-		int num;
-		for (int num2 = 1; num2 < entityCursor; num2 = num)
+		for (int i = 1; i < entityCursor; i++)
 		{
-			bool flag = factory.entityPool[num2].id == num2;
-			if (flag)
+			if (factory.entityPool[i].id == i)
 			{
-				factory.entitySignPool[num2].mark = 1;
-				factory.entitySignPool[num2].iconType = 1U;
-				factory.entitySignPool[num2].iconId0 = 9U;
-				factory.entitySignPool[num2].buildMark = 1;
-				factory.entitySignPool[num2].buildMark2 = 1;
-				factory.entitySignPool[num2].count0 = 50;
-				factory.entitySignPool[num2].count1 = 50;
-				factory.entitySignPool[num2].count2 = 50;
-				factory.entityHpPool[num2].id = num2;
-				factory.entityHpPool[num2].damageState = EEntityDamageState.None;
-				factory.entityHpPool[num2].hp = 5000;
-				factory.entityHpPool[num2].hpMax = 5000;
+				factory.entitySignPool[i].mark = 1;
+				factory.entitySignPool[i].iconType = 1U;
+				factory.entitySignPool[i].iconId0 = 9U;
+				factory.entitySignPool[i].buildMark = 1;
+				factory.entitySignPool[i].buildMark2 = 1;
+				factory.entitySignPool[i].count0 = 50;
+				factory.entitySignPool[i].count1 = 50;
+				factory.entitySignPool[i].count2 = 50;
+				factory.entityHpPool[i].id = i;
+				factory.entityHpPool[i].damageState = EEntityDamageState.None;
+				factory.entityHpPool[i].hp = 5000;
+				factory.entityHpPool[i].hpMax = 5000;
 			}
-			num = num2 + 1;
 		}
 	}
 
