@@ -13,8 +13,7 @@ public class TestConstructSystem : MonoBehaviour
 		string text = "";
 		PlayerAction_Build playerAction_Build = GameMain.data.mainPlayer.controller.actionBuild;
 		BuildHistoryRecord lastRecord = playerAction_Build.buildHistory.GetLastRecord();
-		bool flag = lastRecord != null;
-		if (flag)
+		if (lastRecord != null)
 		{
 			text = text + lastRecord.objId + "\n";
 		}
