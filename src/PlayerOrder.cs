@@ -23,19 +23,19 @@ public class PlayerOrder
 		{
 			// Returns a copy of the live entries only, so edits to the returned array don't touch
 			// the queue.
-			OrderNode[] array = new OrderNode[orderCount];
+			OrderNode[] copy = new OrderNode[orderCount];
 			for (int i = 0; i < orderCount; i++)
 			{
-				array[i] = queue[i];
+				copy[i] = queue[i];
 			}
-			return array;
+			return copy;
 		}
 		set
 		{
 			// A null array counts as empty, and entries past the 16th are dropped.
-			int num = ((value != null) ? value.Length : 0);
+			int count = ((value != null) ? value.Length : 0);
 			orderCount = 0;
-			for (int i = 0; i < num && i < 16; i++)
+			for (int i = 0; i < count && i < kMaxOrder; i++)
 			{
 				queue[i] = value[i];
 				orderCount++;
@@ -82,12 +82,12 @@ public class PlayerOrder
 
 	public void _trimEnd()
 	{
-		OrderNode[] array = new OrderNode[Mathf.Max(16, queueCount)];
+		OrderNode[] trimmed = new OrderNode[Mathf.Max(kMaxOrder, queueCount)];
 		for (int i = 0; i < queueCount; i++)
 		{
-			array[i] = queue[i];
+			trimmed[i] = queue[i];
 		}
-		queue = array;
+		queue = trimmed;
 	}
 
 	public OrderNode Dequeue()
@@ -124,7 +124,7 @@ public class PlayerOrder
 	public void Enqueue(OrderNode order)
 	{
 		// A full queue silently drops the order.
-		if (queueCount < 16)
+		if (queueCount < kMaxOrder)
 		{
 			queue[queueCount] = order;
 			queueCount++;
@@ -136,7 +136,7 @@ public class PlayerOrder
 		Vector3 result = Vector3.zero;
 		// Chained orders start from the last queued target unless that order is Stop or Loot or
 		// the queue is full. Otherwise this returns Vector3.zero.
-		if (multiOrdering && queueCount < 16 && queueCount > 0 && queue[queueCount - 1].type != EOrderType.Stop && queue[queueCount - 1].type != EOrderType.Loot)
+		if (multiOrdering && queueCount < kMaxOrder && queueCount > 0 && queue[queueCount - 1].type != EOrderType.Stop && queue[queueCount - 1].type != EOrderType.Loot)
 		{
 			result = queue[queueCount - 1].target;
 		}
@@ -184,7 +184,7 @@ public class PlayerOrder
 	{
 		tempOrder = null;
 		queueCount = 0;
-		for (int i = 0; i < 16; i++)
+		for (int i = 0; i < kMaxOrder; i++)
 		{
 			queue[i] = null;
 		}
@@ -194,8 +194,7 @@ public class PlayerOrder
 	{
 		Vector3 position = player.position;
 		EOrderType type = order.type;
-		EOrderType eOrderType = type;
-		if (eOrderType == EOrderType.Move || eOrderType == EOrderType.MinerMine || eOrderType == EOrderType.Sail)
+		if (type == EOrderType.Move || type == EOrderType.MinerMine || type == EOrderType.Sail)
 		{
 			float magnitude = (order.target - position).magnitude;
 			// Reach radius grows with minimap scale. A scale of 0.01 gives 1.5 + 0.786 = 2.286.
