@@ -73,20 +73,20 @@ public partial class VegetableCollection
 		w.Write(ownerCount);
 		for (int i = 0; i < ownerCursor; i++)
 		{
-			ref OwnerData reference = ref ownerPool[i];
-			if (reference.nodeCount > 0)
+			ref OwnerData owner = ref ownerPool[i];
+			if (owner.nodeCount > 0)
 			{
-				w.Write(reference.ownerKey);
+				w.Write(owner.ownerKey);
 				// Import reads exactly nodeCount pairs, so each list's length must equal
 				// nodeCount.
-				w.Write(reference.nodeCount);
-				int num = reference.headNode;
-				while (num != 0)
+				w.Write(owner.nodeCount);
+				int nodeIndex = owner.headNode;
+				while (nodeIndex != 0)
 				{
-					ref Node reference2 = ref nodePool[num];
-					w.Write(reference2.protoId);
-					w.Write(reference2.count);
-					num = reference2.next;
+					ref Node node = ref nodePool[nodeIndex];
+					w.Write(node.protoId);
+					w.Write(node.count);
+					nodeIndex = node.next;
 				}
 			}
 		}
@@ -108,26 +108,26 @@ public partial class VegetableCollection
 			nodePool[j] = default(Node);
 		}
 		ownerIndexDict.Clear();
-		int num = r.ReadInt32();
-		if (num != 20210921)
+		int version = r.ReadInt32();
+		if (version != 20210921)
 		{
-			Debug.LogWarning("vegetable migration not compitable for export version: " + num);
+			Debug.LogWarning("vegetable migration not compitable for export version: " + version);
 			return;
 		}
-		int num2 = r.ReadInt32();
-		for (int k = 0; k < num2; k++)
+		int vegeCount = r.ReadInt32();
+		for (int k = 0; k < vegeCount; k++)
 		{
 			int key = r.ReadInt32();
 			int value = r.ReadInt32();
 			playerVegeDict[key] = value;
 		}
-		int num3 = r.ReadInt32();
-		for (int l = 0; l < num3; l++)
+		int ownerCount = r.ReadInt32();
+		for (int l = 0; l < ownerCount; l++)
 		{
 			long ownerKey = r.ReadInt64();
 			int ownerIndex = GetOrCreateOwner(ownerKey);
-			int num4 = r.ReadInt32();
-			for (int m = 0; m < num4; m++)
+			int nodeCount = r.ReadInt32();
+			for (int m = 0; m < nodeCount; m++)
 			{
 				int protoId = r.ReadInt32();
 				int count = r.ReadInt32();
@@ -143,10 +143,10 @@ public partial class VegetableCollection
 	/// </summary>
 	public static long CalculateOwnerKey(int astroId, EObjectType objType, int objId)
 	{
-		long num = astroId;
-		num += (long)objType << 32;
-		num += (long)objId << 36;
-		return num;
+		long key = astroId;
+		key += (long)objType << 32;
+		key += (long)objId << 36;
+		return key;
 	}
 
 	public static int GetAstroId(long ownerKey)
@@ -189,22 +189,22 @@ public partial class VegetableCollection
 
 	public void AddVege(long ownerKey, int vegeProtoId, int count)
 	{
-		int orCreateOwner = GetOrCreateOwner(ownerKey);
-		bool flag = false;
+		int ownerIndex = GetOrCreateOwner(ownerKey);
+		bool merged = false;
 		// Matching protoIds are merged, so each owner has one node per protoId.
-		for (int num = ownerPool[orCreateOwner].headNode; num != 0; num = nodePool[num].next)
+		for (int nodeIndex = ownerPool[ownerIndex].headNode; nodeIndex != 0; nodeIndex = nodePool[nodeIndex].next)
 		{
-			ref Node reference = ref nodePool[num];
-			if (reference.protoId == vegeProtoId)
+			ref Node node = ref nodePool[nodeIndex];
+			if (node.protoId == vegeProtoId)
 			{
-				reference.count += count;
-				flag = true;
+				node.count += count;
+				merged = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!merged)
 		{
-			InsertNewNodeTo(orCreateOwner, vegeProtoId, count);
+			InsertNewNodeTo(ownerIndex, vegeProtoId, count);
 		}
 	}
 
@@ -230,28 +230,28 @@ public partial class VegetableCollection
 	public void TransferVegeToPlayer(int astroId, EObjectType objType, int objId)
 	{
 		long key = CalculateOwnerKey(astroId, objType, objId);
-		if (!ownerIndexDict.TryGetValue(key, out var value))
+		if (!ownerIndexDict.TryGetValue(key, out var ownerIndex))
 		{
 			return;
 		}
 		// The owner slot is unkeyed but not reused, because ownerCursor stays put. nodeCount 0
 		// keeps it out of Export.
 		ownerIndexDict.Remove(key);
-		ownerPool[value].ownerKey = 0L;
-		if (ownerPool[value].nodeCount <= 0)
+		ownerPool[ownerIndex].ownerKey = 0L;
+		if (ownerPool[ownerIndex].nodeCount <= 0)
 		{
 			return;
 		}
-		ownerPool[value].nodeCount = 0;
-		for (int num = ownerPool[value].headNode; num != 0; num = nodePool[num].next)
+		ownerPool[ownerIndex].nodeCount = 0;
+		for (int nodeIndex = ownerPool[ownerIndex].headNode; nodeIndex != 0; nodeIndex = nodePool[nodeIndex].next)
 		{
-			ref Node reference = ref nodePool[num];
-			int protoId = reference.protoId;
-			int count = reference.count;
+			ref Node node = ref nodePool[nodeIndex];
+			int protoId = node.protoId;
+			int count = node.count;
 			AddVegeToPlayer(protoId, count);
-			reference.ownerIndex = 0;
-			reference.protoId = 0;
-			reference.count = 0;
+			node.ownerIndex = 0;
+			node.protoId = 0;
+			node.count = 0;
 		}
 		// This fires once more after the per-item notifications from AddVegeToPlayer.
 		onPlayerVegeChanged?.Invoke();
@@ -289,36 +289,36 @@ public partial class VegetableCollection
 			Debug.LogError("Remove vegetable node with invalid index!");
 			return;
 		}
-		ref Node reference = ref nodePool[nodeIndex];
-		reference.count = 0;
-		reference.protoId = 0;
-		ref OwnerData reference2 = ref ownerPool[reference.ownerIndex];
+		ref Node node = ref nodePool[nodeIndex];
+		node.count = 0;
+		node.protoId = 0;
+		ref OwnerData owner = ref ownerPool[node.ownerIndex];
 		// For the last node only the count is zeroed, and the list links stay as they are.
-		if (reference2.nodeCount <= 1)
+		if (owner.nodeCount <= 1)
 		{
-			reference2.nodeCount = 0;
+			owner.nodeCount = 0;
 			return;
 		}
-		int num = reference2.headNode;
-		if (num == nodeIndex)
+		int prev = owner.headNode;
+		if (prev == nodeIndex)
 		{
-			reference2.headNode = reference.next;
-			reference2.nodeCount--;
+			owner.headNode = node.next;
+			owner.nodeCount--;
 			return;
 		}
-		// Walks the list with num as the predecessor so the match can be unlinked.
-		int num2 = nodePool[num].next;
-		while (num2 != 0)
+		// Walks the list with prev as the predecessor so the match can be unlinked.
+		int current = nodePool[prev].next;
+		while (current != 0)
 		{
-			ref Node reference3 = ref nodePool[num2];
-			if (num2 == nodeIndex)
+			ref Node currentNode = ref nodePool[current];
+			if (current == nodeIndex)
 			{
-				nodePool[num].next = reference3.next;
-				reference2.nodeCount--;
+				nodePool[prev].next = currentNode.next;
+				owner.nodeCount--;
 				break;
 			}
-			num = num2;
-			num2 = reference3.next;
+			prev = current;
+			current = currentNode.next;
 		}
 	}
 }
