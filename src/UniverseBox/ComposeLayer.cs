@@ -373,25 +373,25 @@ namespace UniverseBox
         public void CalcVerts()
         {
             verts = new Vector3[kVertexCount];
-            int idx = 0;
-            for (int idy = 0; idy <= kSegment; idy++)
+            int vertex = 0;
+            for (int row = 0; row <= kSegment; row++)
             {
-                for (int idx2 = 0; idx2 <= kSegment; idx2++)
+                for (int column = 0; column <= kSegment; column++)
                 {
-                    float y = (float)idy / kSegment;
-                    float x = (float)idx2 / kSegment;
+                    float y = (float)row / kSegment;
+                    float x = (float)column / kSegment;
                     Vector2 v = new Vector2(x, y);
                     float f = Mathf.Sqrt(v.x * v.x + v.y * v.y);
-                    // tan(atan2(x, 1)) equals x, so num is x − 1.
-                    float a = Mathf.Atan2(v.x, 1f);
-                    float num = Mathf.Tan(a) - 1f;
+                    // tan(atan2(x, 1)) equals x, so taper is x − 1.
+                    float angle = Mathf.Atan2(v.x, 1f);
+                    float taper = Mathf.Tan(angle) - 1f;
                     // The scale is distance × tan(fov × f / 2) with f = √(x² + y²). Example: fov
                     // 90 at x = y = 1 gives f ≈ 1.414, 63.6° and tan ≈ 2.02. At x = y = 0 the
                     // vertex collapses to the origin. Keep fov under about 127° so the far corner
                     // stays below 90°, where tan diverges.
-                    Vector3 vector_ = new Vector3(((x - 0.5f) * 2f) * (1f - y * num), 1f, -distance) * distance * Mathf.Tan(fov * f * Mathf.Deg2Rad / 2.0f);
-                    verts[idx] = vector_;
-                    idx++;
+                    Vector3 position = new Vector3(((x - 0.5f) * 2f) * (1f - y * taper), 1f, -distance) * distance * Mathf.Tan(fov * f * Mathf.Deg2Rad / 2.0f);
+                    verts[vertex] = position;
+                    vertex++;
                 }
             }
             CalcUVAndIndices();
@@ -401,44 +401,44 @@ namespace UniverseBox
         public void CalcUVAndIndices()
         {
             uvs = new Vector2[kVertexCount];
-            int idx = 0;
-            for (int idy = 0; idy <= kSegment; idy++)
+            int vertex = 0;
+            for (int row = 0; row <= kSegment; row++)
             {
-                for (int idx2 = 0; idx2 <= kSegment; idx2++)
+                for (int column = 0; column <= kSegment; column++)
                 {
-                    Vector2 vector_ = new Vector2();
-                    vector_.x = (float)idx2 / kSegment;
-                    vector_.y = (float)idy / kSegment;
-                    uvs[idx] = vector_;
-                    idx++;
+                    Vector2 uv = new Vector2();
+                    uv.x = (float)column / kSegment;
+                    uv.y = (float)row / kSegment;
+                    uvs[vertex] = uv;
+                    vertex++;
                 }
             }
             indices = new int[kIndexCount];
-            int num = 0;
-            int num2 = 0;
+            int triangle = 0;
+            int rowVertex = 0;
             // The quad loop runs 32 × 32 = 1024 times and writes two triangles, six indices, per
             // pass.
-            int num3 = kSegment + 1;
-            int num4 = 0;
-            while (num4 < kSegment * kSegment)
+            int nextRowVertex = kSegment + 1;
+            int quad = 0;
+            while (quad < kSegment * kSegment)
             {
-                indices[2 + num * 3] = num3;
-                indices[1 + num * 3] = num2 + 1;
-                indices[num * 3] = num2;
-                indices[5 + num * 3] = num3;
-                indices[4 + num * 3] = num3 + 1;
-                indices[3 + num * 3] = num2 + 1;
-                num3++;
-                num2++;
-                num += 2;
+                indices[2 + triangle * 3] = nextRowVertex;
+                indices[1 + triangle * 3] = rowVertex + 1;
+                indices[triangle * 3] = rowVertex;
+                indices[5 + triangle * 3] = nextRowVertex;
+                indices[4 + triangle * 3] = nextRowVertex + 1;
+                indices[3 + triangle * 3] = rowVertex + 1;
+                nextRowVertex++;
+                rowVertex++;
+                triangle += 2;
                 // At the last column both running indices jump one extra, so a quad never spans
                 // from one row's end to the next row's start.
-                if (num2 % (kSegment + 1) == kSegment)
+                if (rowVertex % (kSegment + 1) == kSegment)
                 {
-                    num3++;
-                    num2++;
+                    nextRowVertex++;
+                    rowVertex++;
                 }
-                num4++;
+                quad++;
             }
 
             // InitObjects ends in CalcVerts, which re-enters this method once with a mesh in
@@ -459,27 +459,27 @@ namespace UniverseBox
             uvsx = new Vector2[normals.Length];
             for (int i = 0; i < normals.Length; i++)
             {
-                Vector3 vector2 = normals[i];
+                Vector3 normal = normals[i];
                 // This offset copy sits 0.001 units out along each normal, with u mirrored as 1 −
                 // u.
-                vertsx[i] = verts[i] + vector2.normalized * 0.001f;
+                vertsx[i] = verts[i] + normal.normalized * 0.001f;
                 uvsx[i] = new Vector2(1f - uvs[i].x, uvs[i].y);
             }
             // The triangles are stored twice, the second time reversed. Reversing the whole array
             // flips each triangle's winding, so meshx faces both ways and a raycast can hit it
             // from either side.
-            int[] x = new int[indices.Length * 2];
-            indices.CopyTo(x, 0);
-            int[] array = new int[indices.Length];
-            indices.CopyTo(array, 0);
-            Array.Reverse(array);
-            array.CopyTo(x, indices.Length);
+            int[] bothWays = new int[indices.Length * 2];
+            indices.CopyTo(bothWays, 0);
+            int[] reversed = new int[indices.Length];
+            indices.CopyTo(reversed, 0);
+            Array.Reverse(reversed);
+            reversed.CopyTo(bothWays, indices.Length);
             if (meshx == null)
             {
                 meshx = new Mesh();
             }
             meshx.vertices = verts;
-            meshx.triangles = x;
+            meshx.triangles = bothWays;
             meshx.Optimize();
 
             if (mc == null)
