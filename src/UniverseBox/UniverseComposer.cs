@@ -70,33 +70,33 @@ namespace UniverseBox
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ComposeLayer AddLayer(Transform trans)
         {
-            ComposeLayer component = Instantiate(layerPrefab, trans).GetComponent<ComposeLayer>();
+            ComposeLayer layer = Instantiate(layerPrefab, trans).GetComponent<ComposeLayer>();
 
-            component.composer = this;
-            component.brushColor = Color.white;
-            return component;
+            layer.composer = this;
+            layer.brushColor = Color.white;
+            return layer;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Import(BinaryReader r)
         {
-            int num = r.ReadInt32();
-            for (int i = num - 1; i >= 0; i--)
+            int childCount = r.ReadInt32();
+            for (int i = childCount - 1; i >= 0; i--)
             {
-                string text = r.ReadString();
-                if (text == "ComposeLayer")
+                string kind = r.ReadString();
+                if (kind == "ComposeLayer")
                 {
                     ComposeLayer cl = AddLayer(transform);
                     cl.Import(r);
                     cl.locked = true;
                 }
-                else if (text == "ComposeLayerGroup")
+                else if (kind == "ComposeLayerGroup")
                 {
-                    string key = r.ReadString(); // groupName
-                    GameObject go = new GameObject(key);
+                    string groupName = r.ReadString();
+                    GameObject go = new GameObject(groupName);
                     go.transform.parent = transform;
-                    int lch = r.ReadInt32();
-                    for (int j = lch - 1; j >= 0; j--)
+                    int groupChildCount = r.ReadInt32();
+                    for (int j = groupChildCount - 1; j >= 0; j--)
                     {
                         ImportGroup(go.transform, r);
                     }
@@ -107,22 +107,22 @@ namespace UniverseBox
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ImportGroup(Transform trans, BinaryReader r)
         {
-            string text = r.ReadString();
-            if (text == "ComposeLayer")
+            string kind = r.ReadString();
+            if (kind == "ComposeLayer")
             {
-                ComposeLayer component = Instantiate(layerPrefab, trans).GetComponent<ComposeLayer>();
-                component.composer = this;
-                component.brushColor = Color.white;
-                component.Import(r);
-                component.locked = true;
+                ComposeLayer layer = Instantiate(layerPrefab, trans).GetComponent<ComposeLayer>();
+                layer.composer = this;
+                layer.brushColor = Color.white;
+                layer.Import(r);
+                layer.locked = true;
             }
-            else if (text == "ComposeLayerGroup")
+            else if (kind == "ComposeLayerGroup")
             {
-                string key = r.ReadString(); // groupName
-                GameObject go = new GameObject(key);
+                string groupName = r.ReadString();
+                GameObject go = new GameObject(groupName);
                 go.transform.parent = trans;
-                int lch = r.ReadInt32();
-                for (int i = lch - 1; i >= 0; i--)
+                int childCount = r.ReadInt32();
+                for (int i = childCount - 1; i >= 0; i--)
                 {
                     ImportGroup(go.transform, r);
                 }
@@ -182,8 +182,8 @@ namespace UniverseBox
             {
                 return;
             }
-            FileStream baseStream = new FileStream(docPath, FileMode.Open);
-            using BinaryReader r = new BinaryReader(new GZipStream(baseStream, CompressionMode.Decompress));
+            FileStream fileStream = new FileStream(docPath, FileMode.Open);
+            using BinaryReader r = new BinaryReader(new GZipStream(fileStream, CompressionMode.Decompress));
             Import(r);
             r.Close();
         }
@@ -204,12 +204,12 @@ namespace UniverseBox
             MemoryStream memoryStream = new MemoryStream();
             BinaryWriter w = new BinaryWriter(memoryStream);
             Export(w);
-            FileStream baseStream2 = new FileStream(docPath, FileMode.Create);
-            GZipStream s = new GZipStream(baseStream2, CompressionMode.Compress);
+            FileStream fileStream = new FileStream(docPath, FileMode.Create);
+            GZipStream gzip = new GZipStream(fileStream, CompressionMode.Compress);
             byte[] data = memoryStream.ToArray();
-            s.Write(data, 0, data.Length);
-            s.Close();
-            baseStream2.Close();
+            gzip.Write(data, 0, data.Length);
+            gzip.Close();
+            fileStream.Close();
             memoryStream.Close();
         }
 
@@ -225,53 +225,53 @@ namespace UniverseBox
                 genDir += "/";
             }
             Directory.CreateDirectory(genDir);
-            ComposeLayer[] componentsInChildren = GetComponentsInChildren<ComposeLayer>();
-            foreach (ComposeLayer composeLayer in componentsInChildren)
+            ComposeLayer[] layers = GetComponentsInChildren<ComposeLayer>();
+            foreach (ComposeLayer layer in layers)
             {
-                GameObject gameObject = Instantiate(composeLayer.gameObject, null);
-                GameObject gameObject2 = new GameObject(gameObject.name);
-                gameObject2.transform.parent = base.transform;
-                gameObject.transform.parent = gameObject2.transform;
-                gameObject.transform.localPosition = Vector3.zero;
-                gameObject.transform.localRotation = Quaternion.identity;
-                DestroyImmediate(gameObject.GetComponent<ComposeLayer>());
-                Texture tex = gameObject.GetComponent<MeshRenderer>().material.mainTexture;
-                string f = genDir + gameObject2.name + "_tex.png";
-                File.WriteAllBytes(f, ((Texture2D)tex).EncodeToPNG());
-                Texture tex2 = gameObject.GetComponent<MeshRenderer>().material.GetTexture("_NormalMap");
-                string f2 = genDir + gameObject2.name + "_nrm.png";
-                File.WriteAllBytes(f2, ((Texture2D)tex2).EncodeToPNG());
-                Texture tex3 = gameObject.GetComponent<MeshRenderer>().material.GetTexture("_DistortMap");
-                string f3 = genDir + gameObject2.name + "_dst.png";
-                File.WriteAllBytes(f3, ((Texture2D)tex3).EncodeToPNG());
-                Material material = new Material(gameObject.GetComponent<MeshRenderer>().material);
-                material.mainTexture = tex;
-                material.SetTexture("_NormalMap", tex2);
-                material.SetTexture("_DistortMap", tex3);
-                gameObject.GetComponent<MeshRenderer>().material = material;
-                Mesh meshx = gameObject.GetComponent<MeshFilter>().mesh;
-                Object.DestroyImmediate(gameObject.GetComponent<MeshRenderer>());
-                Object.DestroyImmediate(gameObject.GetComponent<MeshFilter>());
-                Object.DestroyImmediate(gameObject.GetComponent<MeshCollider>());
-                Object.DestroyImmediate(gameObject.GetComponent<MeshCollider>());
-                MeshFilter meshFilter = gameObject.AddComponent<MeshFilter>();
-                MeshRenderer component = gameObject.AddComponent<MeshRenderer>();
-                MeshCollider meshCollider = gameObject.AddComponent<MeshCollider>();
-                MeshCollider meshCollider2 = gameObject.AddComponent<MeshCollider>();
-                meshFilter.name = gameObject2.name + "_msh";
-                meshFilter.mesh = meshx;
-                meshCollider.sharedMesh = meshx;
-                meshCollider2.sharedMesh = meshx;
-                component.name = gameObject2.name + "_app";
-                component.material = material;
+                GameObject copy = Instantiate(layer.gameObject, null);
+                GameObject holder = new GameObject(copy.name);
+                holder.transform.parent = base.transform;
+                copy.transform.parent = holder.transform;
+                copy.transform.localPosition = Vector3.zero;
+                copy.transform.localRotation = Quaternion.identity;
+                DestroyImmediate(copy.GetComponent<ComposeLayer>());
+                Texture mainTex = copy.GetComponent<MeshRenderer>().material.mainTexture;
+                string mainPath = genDir + holder.name + "_tex.png";
+                File.WriteAllBytes(mainPath, ((Texture2D)mainTex).EncodeToPNG());
+                Texture normalTex = copy.GetComponent<MeshRenderer>().material.GetTexture("_NormalMap");
+                string normalPath = genDir + holder.name + "_nrm.png";
+                File.WriteAllBytes(normalPath, ((Texture2D)normalTex).EncodeToPNG());
+                Texture distortTex = copy.GetComponent<MeshRenderer>().material.GetTexture("_DistortMap");
+                string distortPath = genDir + holder.name + "_dst.png";
+                File.WriteAllBytes(distortPath, ((Texture2D)distortTex).EncodeToPNG());
+                Material material = new Material(copy.GetComponent<MeshRenderer>().material);
+                material.mainTexture = mainTex;
+                material.SetTexture("_NormalMap", normalTex);
+                material.SetTexture("_DistortMap", distortTex);
+                copy.GetComponent<MeshRenderer>().material = material;
+                Mesh layerMesh = copy.GetComponent<MeshFilter>().mesh;
+                Object.DestroyImmediate(copy.GetComponent<MeshRenderer>());
+                Object.DestroyImmediate(copy.GetComponent<MeshFilter>());
+                Object.DestroyImmediate(copy.GetComponent<MeshCollider>());
+                Object.DestroyImmediate(copy.GetComponent<MeshCollider>());
+                MeshFilter meshFilter = copy.AddComponent<MeshFilter>();
+                MeshRenderer meshRenderer = copy.AddComponent<MeshRenderer>();
+                MeshCollider meshCollider = copy.AddComponent<MeshCollider>();
+                MeshCollider secondCollider = copy.AddComponent<MeshCollider>();
+                meshFilter.name = holder.name + "_msh";
+                meshFilter.mesh = layerMesh;
+                meshCollider.sharedMesh = layerMesh;
+                secondCollider.sharedMesh = layerMesh;
+                meshRenderer.name = holder.name + "_app";
+                meshRenderer.material = material;
                 meshCollider.enabled = false;
-                meshCollider2.enabled = false;
-                string path = gameObject2.name + ".prefab";
+                secondCollider.enabled = false;
+                string prefabName = holder.name + ".prefab";
 #if UNITY_EDITOR
-                Object original = PrefabUtility.SaveAsPrefabAsset(gameObject2, genDir + path);
-                PrefabUtility.InstantiatePrefab(original);
+                Object prefab = PrefabUtility.SaveAsPrefabAsset(holder, genDir + prefabName);
+                PrefabUtility.InstantiatePrefab(prefab);
 #endif
-                DestroyImmediate(gameObject2, allowDestroyingAssets: true);
+                DestroyImmediate(holder, allowDestroyingAssets: true);
             }
 
         }
