@@ -43,19 +43,19 @@ namespace UniverseBox
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Generate()
         {
-            Texture2D texture2D = new Texture2D(size, size, TextureFormat.ARGB32, mipChain: false);
-            Color[] array = new Color[size * size];
-            for (int i = 0; i < array.Length; i++)
+            Texture2D texture = new Texture2D(size, size, TextureFormat.ARGB32, mipChain: false);
+            Color[] colors = new Color[size * size];
+            for (int i = 0; i < colors.Length; i++)
             {
                 // Each channel falls in 0.2..1, so no pixel is near black.
-                array[i] = new Color(Random.value * 0.8f + 0.2f, Random.value * 0.8f + 0.2f, Random.value * 0.8f + 0.2f, 1f);
+                colors[i] = new Color(Random.value * 0.8f + 0.2f, Random.value * 0.8f + 0.2f, Random.value * 0.8f + 0.2f, 1f);
             }
-            texture2D.SetPixels(array);
-            texture2D.Apply(updateMipmaps: false);
+            texture.SetPixels(colors);
+            texture.Apply(updateMipmaps: false);
             // The path is relative to the working directory, and the Assets subfolder must already
             // exist or the write throws.
-            File.WriteAllBytes("Assets/" + path + ".png", texture2D.EncodeToPNG());
-            Destroy(texture2D);
+            File.WriteAllBytes("Assets/" + path + ".png", texture.EncodeToPNG());
+            Destroy(texture);
         }
     }
 }
