@@ -80,7 +80,7 @@ public partial class UIGlobemap : ManualBehaviour
 	{
 		get
 		{
-			if (fade >= 1f)
+			if (fade >= maxFade)
 			{
 				return _globemapFocus;
 			}
