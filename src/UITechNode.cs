@@ -120,10 +120,10 @@ public class UITechNode : ManualBehaviour, IPointerEnterHandler, IPointerExitHan
         { 1603, new int[] { 603 } },
         { 1604, new int[] { 703 } },
         { 1605, new int[] { 902 } },
-        { 6001, new int[] { 1007, 1008 } },
-        { 6002, new int[] { 1011, 1012, 1113 } },
-        { 6003, new int[] { 1201, 1202 } },
-        { 6005, new int[] { 1008, 1603 } },
+        { kM_EM, new int[] { 1007, 1008 } },
+        { kM_Energy, new int[] { 1011, 1012, 1113 } },
+        { kM_Structure, new int[] { 1201, 1202 } },
+        { kM_Gravity, new int[] { 1008, 1603 } },
     };
 
     [NonSerialized] public int hoveredPreTechIndex;
