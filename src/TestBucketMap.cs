@@ -21,7 +21,7 @@ public class TestBucketMap : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public float GetAxisDistance(float position, int index, float cellSize)
 	{
-		return Mathf.Abs(position - ((float)index + 0.5f) * cellSize);
+		return Mathf.Abs(position - (index + 0.5f) * cellSize);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnGUI()
