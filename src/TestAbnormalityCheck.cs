@@ -5,7 +5,7 @@ using UnityEngine;
 public class TestAbnormalityCheck : MonoBehaviour
 {
 	public static TestAbnormalityCheck instance;
-	public TestAbnormalityCheck.AbnormalityDisplay[] displayDatas;
+	public AbnormalityDisplay[] displayDatas;
 
 	[Header("存档创建时间")]
 	public string createTime = "";

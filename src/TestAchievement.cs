@@ -17,7 +17,7 @@ public class TestAchievement : MonoBehaviour
 	[Header("启用成就")]
 	public bool enableAchievement;
 	public string achEnableStr;
-	public TestAchievement.AchievementStateDisplay[] states;
+	public AchievementStateDisplay[] states;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Start()
 	{
