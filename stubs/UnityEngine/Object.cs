@@ -264,9 +264,9 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component cc = c.CloneFor(copy);
-                copy.components.Add(cc);
-                result.map[c] = cc;
+                Component componentCopy = c.CloneFor(copy);
+                copy.components.Add(componentCopy);
+                result.map[c] = componentCopy;
             }
             foreach (Transform child in transform.children)
             {
